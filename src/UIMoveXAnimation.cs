@@ -1,0 +1,105 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Slides in on X from srcX to the position set in the editor, with an overshoot ease.
+/// </summary>
+public class UIMoveXAnimation : MonoBehaviour
+{
+    public bool bLocal = true;
+    public float srcX;
+    public float playDuration = 0.5f;
+    public float delayTime;
+
+    private LTDescr _descr;
+
+    // Use this for initialization
+    void Start()
+    {
+    }
+
+    private void OnEnable()
+    {
+        if (_descr == null)
+        {
+            if (bLocal)
+            {
+                // The current position is the landing spot; the object first jumps to srcX.
+                Vector3 v = transform.localPosition;
+                float tagX = v.x;
+
+                transform.localPosition = new Vector3(srcX, v.y, v.z);
+                _descr = LeanTween.moveLocalX(this.gameObject, tagX, playDuration)
+                    .setDelay(delayTime)
+                    .setEase(LeanTweenType.easeOutBack)
+                    .setOnComplete(() =>
+                    {
+                        _descr = null;
+                    });
+            }
+            else
+            {
+                float x = this.transform.position.x;
+                _descr = LeanTween.moveX(this.gameObject, x, playDuration)
+                    .setDelay(delayTime)
+                    .setEase(LeanTweenType.easeOutBack)
+                    .setOnComplete(() =>
+                    {
+                        _descr = null;
+                    });
+            }
+        }
+    }
+
+    private void OnDisable()
+    {
+        if (_descr != null)
+        {
+            LeanTween.cancel(_descr.id);
+            _descr = null;
+        }
+    }
+
+    /// <summary>
+    /// Slides back to srcX, runs actionEnd, then resets the position to zero.
+    /// </summary>
+    public void Close(Action actionEnd)
+    {
+        if (bLocal)
+        {
+            Vector3 v = transform.localPosition;
+
+            _descr = LeanTween.moveLocalX(this.gameObject, srcX, playDuration)
+                .setDelay(delayTime)
+                .setEase(LeanTweenType.easeOutBack)
+                .setOnComplete(() =>
+                {
+                    _descr = null;
+                    if (actionEnd != null)
+                        actionEnd();
+
+                    transform.localPosition = Vector3.zero;
+                });
+        }
+        else
+        {
+            _descr = LeanTween.moveX(this.gameObject, srcX, playDuration)
+                .setDelay(delayTime)
+                .setEase(LeanTweenType.easeOutBack)
+                .setOnComplete(() =>
+                {
+                    _descr = null;
+                    if (actionEnd != null)
+                        actionEnd();
+
+                    transform.position = Vector3.zero;
+                });
+        }
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+}
