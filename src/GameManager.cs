@@ -15,16 +15,14 @@ public class GameManager : MonoBehaviour
     {
         // The startup order matters here: config and data are initialised before the start panel
         // opens.
+        MessageDispatcher.AddListener(Events.INIT_OK, OnEventInitOK);
+        MessageDispatcher.AddListener(Events.CONFIG_INIT_OK, OnEventInitConfigOK);
         DateUtil.GetNow();
         GameManager.Instance = this;
         Config.Init();
         DataManager.Instance.Init();
         DataManager.Instance.GetLevel(1);
         UIManager.OpenUI("PanelStart",true);
-        // The listeners are added only after Init has run, so an INIT_OK sent during Init is not
-        // received here.
-        MessageDispatcher.AddListener(Events.INIT_OK, OnEventInitOK);
-        MessageDispatcher.AddListener(Events.CONFIG_INIT_OK, OnEventInitConfigOK);
     }
 
     private void OnDestroy()

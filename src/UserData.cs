@@ -82,7 +82,7 @@ public class UserData {
             // the other profile fields, and the server reply is ignored.
             UserInfoEntity.GetInstance().remark = new GameInfoEntity();
             UserInfoEntity.GetInstance().remark.rank = level;
-            string json = LitJson.JsonMapper.ToJson(UserInfoEntity.GetInstance().remark, true);
+            string json = LitJson.JsonMapper.ToJson(UserInfoEntity.GetInstance().remark);
             UserInfoEntity.GetInstance().SaveToLocal();
             HttpConst.UpdateUserInfo("", "", "", "", "", "", json, (string s, UserInfoEntity entity) =>
             {

@@ -1,0 +1,6 @@
+public enum WordCheckState
+{
+    UNSURE,
+    ERROR,
+    OK
+}
