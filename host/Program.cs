@@ -23,7 +23,10 @@ public static class Program
             new GameObject("GameManager", typeof(GameManager));
             new GameObject("ConfigManager", typeof(ConfigManager));
             new GameObject("SoundBase", typeof(SoundBase), typeof(AudioSource));
-            new GameObject("UIEffectManager", typeof(UIEffectManager));
+            // The effect layer: an empty object over the Canvas.
+            GameObject effects = new GameObject("UIEffectManager");
+            effects.transform.SetParent(canvas.transform, false);
+            effects.AddComponent<UIEffectManager>();
 
             HashSet<string> printed = new HashSet<string>();
             DateTime end = DateTime.Now.AddSeconds(10);
@@ -32,7 +35,7 @@ public static class Program
                 for (int i = 0; i < canvas.transform.childCount; i++)
                 {
                     string panel = canvas.transform.GetChild(i).name;
-                    if (printed.Add(panel))
+                    if (panel.StartsWith("Panel") && printed.Add(panel))
                     {
                         Console.WriteLine("Panel opened: " + panel);
                     }

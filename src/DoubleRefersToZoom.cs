@@ -149,8 +149,8 @@ public class DoubleRefersToZoom : MonoBehaviour
             curSize = maxSize;
         }
 
-        // Steps by 0.1 and clamps at maxSize. Only x and y are passed, so z becomes 0.
-        transform.localScale = new Vector3(curSize, curSize);
+        // Steps by 0.1 and clamps at maxSize.
+        transform.localScale = new Vector3(curSize, curSize, curSize);
 
         onScaleEvent.Invoke();
     }
@@ -164,8 +164,8 @@ public class DoubleRefersToZoom : MonoBehaviour
             curSize = minSize;
         }
 
-        // Steps by 0.1 and clamps at minSize. Only x and y are passed, so z becomes 0.
-        transform.localScale = new Vector3(curSize, curSize);
+        // Steps by 0.1 and clamps at minSize.
+        transform.localScale = new Vector3(curSize, curSize, curSize);
 
         onScaleEvent.Invoke();
     }

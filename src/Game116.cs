@@ -20,12 +20,11 @@ public class Game116 : GameBase
     //點擊按鍵
     public void ClickNum(int number)
     {
-        if (strResultNum.Length > 4)
+        // Four digits at most, one per slot.
+        if (strResultNum.Length >= 4)
         {
             return;
         }
-        // Five digits are allowed at most: the guard rejects input only once the length is already
-        // above 4.
         strResultNum += number;
         HideNumbers();
         CheckWin();
@@ -80,8 +79,7 @@ public class Game116 : GameBase
     {
         for (int i = 0; i < strResultNum.Length; i++)
         {
-            // Fills slots from the right. Slot 3 takes the first digit, and a fifth digit would
-            // index slot -1.
+            // Fills slots from the right. Slot 3 takes the first digit.
             objLineArray[3 - i].SetActive(false);
             objTextArray[3 - i].gameObject.SetActive(true);
             objTextArray[3 - i].text = strResultNum[i].ToString();

@@ -28,7 +28,7 @@ public class Game143 : GameBase {
 
     public void OnPointUpline(GameObject obj) {
         // The 0.2 s delay lets OnDropAnswer run first, so a correct drop sets hasWin before the
-        // error check; the win tween also takes 0.2 s, so this ordering is tight.
+        // error check.
         LeanTween.delayedCall(0.2f, () => {
             if (!hasWin) {
                 ShowError(obj);
@@ -37,8 +37,8 @@ public class Game143 : GameBase {
     }
 
     public void OnDropAnswer(GameObject obj) {
+        hasWin = true;
         LeanTween.move(obj, transTarget.position, 0.2f).setOnComplete(() => {
-            hasWin = true;
             ShowWin(obj, 0.8f);
         });
     }

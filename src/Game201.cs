@@ -87,7 +87,7 @@ public class Game201 : GameBase
 
     void AddSpeed()
     {
-        transFeiBa.GetComponent<FeiBa>().speed = transFeiBa.GetComponent<FeiBa>().speed;
+        transFeiBa.GetComponent<FeiBa>().speed = transFeiBa.GetComponent<FeiBa>().speed * 1.2f;
     }
 
     public void OnScaleEvent() {

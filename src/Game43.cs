@@ -21,10 +21,9 @@ public class Game43 : GameBase
 
     public void OnDropAnswer(GameObject obj)
     {
-        // hasWin is set only after the 0.2 second move finishes.
+        hasWin = true;
         LeanTween.move(obj, transTarget.position, 0.2f).setOnComplete(() =>
         {
-            hasWin = true;
             ShowWin(obj, 0.8f);
         });
     }

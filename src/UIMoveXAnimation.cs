@@ -41,6 +41,7 @@ public class UIMoveXAnimation : MonoBehaviour
             else
             {
                 float x = this.transform.position.x;
+                transform.position = new Vector3(srcX, transform.position.y, transform.position.z);
                 _descr = LeanTween.moveX(this.gameObject, x, playDuration)
                     .setDelay(delayTime)
                     .setEase(LeanTweenType.easeOutBack)

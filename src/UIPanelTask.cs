@@ -105,8 +105,8 @@ public class UIPanelTask : MonoBehaviour
     {
         ADManager.ShowRewardVideo("", 0, "", (i, s) =>
         {
-            // signNum is below 7 here because NeedClean clears the count at 7 whenever the panel
-            // is enabled.
+            // signNum is below 7 here: the button is hidden on the seventh day and NeedClean clears
+            // the count at 7 when the panel is enabled on a later day.
             UserData.AddEnergy(arrayDayReard[signNum]);
 
             signNum += 1;
@@ -134,8 +134,8 @@ public class UIPanelTask : MonoBehaviour
     }
 
     /// <summary>
-    /// Resets after 7 sign-ins or when more than one whole day has passed; 47 hours since signing
-    /// gives Days 1 and keeps the streak.
+    /// Resets after 7 sign-ins once that day is over, or when more than one whole day has passed;
+    /// 47 hours since signing gives Days 1 and keeps the streak.
     /// </summary>
     bool NeedClean()
     {
@@ -145,7 +145,7 @@ public class UIPanelTask : MonoBehaviour
         TimeSpan result = timeDiffNow.Subtract(timeDiffSign).Duration();
 
         signNum = GetSignNum();
-        if (signNum >= 7 || result.Days > 1)
+        if (signNum >= 7 && !IsOneDay(DateTime.Parse(GetSignData()), DateTime.Now) || result.Days > 1)
         {
             return true;
         }

@@ -46,9 +46,7 @@ public class UserData {
         int  currentScore=UserData.GetLevelScore(level);
         if (currentScore > 0)
         {
-            // Clears the record for the current level, not for the level argument. The two are the
-            // same only when the caller passes the current level.
-            UserData.ClearLevelScore(UserData.GetCurrentLevel());
+            UserData.ClearLevelScore(level);
             UserData.AddTotalScore(-currentScore);
             return true;
         }
