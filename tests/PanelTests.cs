@@ -66,7 +66,7 @@ public class PanelTests : Stage
         EngineLoop.Frame();
     }
 
-    static UIPanelMain Main()
+    static UIPanelMain OpenMain()
     {
         return UIManager.OpenUI("PanelMain").GetComponent<UIPanelMain>();
     }
@@ -107,7 +107,7 @@ public class PanelTests : Stage
 
     static UIPanelTask Task()
     {
-        Main().ClickTask();
+        OpenMain().ClickTask();
         return Find<UIPanelTask>("PanelMain/task");
     }
 
@@ -121,7 +121,7 @@ public class PanelTests : Stage
     {
         LevelPrefab<Game5>();
         UserData.SetCurrentLevel(2);
-        UIPanelMain main = Main();
+        UIPanelMain main = OpenMain();
         main.ClickPlay();
         EngineLoop.Frame();
         Assert.Equal("第2关", Running<Game5>().textQuestion.text);
@@ -202,7 +202,7 @@ public class PanelTests : Stage
         prefab.image = Child<Image>(prefab.gameObject, "image", 100, 200);
         prefab.successImg = Child<Image>(prefab.gameObject, "success");
         UserData.SetCurrentLevel(20);
-        UIPanelMain main = Main();
+        UIPanelMain main = OpenMain();
         main.ClickLevelSelect();
         main.ClickPlay();
         EngineLoop.Frame();
@@ -332,7 +332,7 @@ public class PanelTests : Stage
     public void BackKeyHidesTheMessageBoxFirstThenClosesTheTopPanel()
     {
         StartGame();
-        Main().ClickLevelSelect();
+        OpenMain().ClickLevelSelect();
         UIMessage.ShowMiddle("", "box", null, false);
         Back();
         Assert.Null(Message());
@@ -364,7 +364,7 @@ public class PanelTests : Stage
         Resources.Register("Config", new TextAsset(Resources.Load<TextAsset>("Config").text.Replace("\"release\": false", "\"release\": true")));
         Config.Init();
         UserData.AddEnergy(4);
-        UIPanelMain main = Main();
+        UIPanelMain main = OpenMain();
         KeyAmount keys = Find<KeyAmount>("PanelMain/keys");
         Assert.Equal("5", keys.textKeyAmount.text);
         EngineLoop.Frame();
@@ -432,7 +432,7 @@ public class PanelTests : Stage
     {
         Texture2D own = new Texture2D(64, 64);
         Resources.Register("Textures/Grade/grade_2", own);
-        Main();
+        OpenMain();
         EngineLoop.Frame();
         LevelHeroComponent hero = Find<LevelHeroComponent>("PanelMain/hero");
         Assert.Equal("Lv.1 等级1", hero.textTitle.text);

@@ -1,37 +1,12 @@
-// Stand-in for the project's AnyThinkCom ad SDK wrapper: there is no ad service here; it records the calls and a reward video "plays" at once.
-using System;
-using System.Runtime.CompilerServices;
+// Stand-in for the project's AnyThinkCom (TopOn) ad SDK wrapper: no ad service; see AdNetwork.
 using UnityEngine;
 
-public class AnyThinkCom
+public class AnyThinkCom : AdNetwork<AnyThinkCom>
 {
-    private static AnyThinkCom instance;
-
-    public Action<int, string> actionRewardCompleted;
-    public int paramRewardInt;
-    public string paramRewardString;
-
     // Host-facing: what the game asked for.
-    public bool bannerShown;
     public int fullShownCount;
-    public int rewardShownCount;
 
     private bool rewardLoaded;
-
-    public static AnyThinkCom GetInstance()
-    {
-        if (instance == null)
-        {
-            instance = new AnyThinkCom();
-        }
-        return instance;
-    }
-
-    [ModuleInitializer]
-    internal static void RegisterWithEngineLoop()
-    {
-        EngineLoop.onReset += () => instance = null;
-    }
 
     // Loads a banner and shows it when loaded.
     public void LoadBannerAd()
@@ -67,15 +42,9 @@ public class AnyThinkCom
     // Plays the loaded video to the end at once; the next one is loaded straight after, so isReady stays true.
     public void ShowRewardVideo()
     {
-        if (!rewardLoaded)
+        if (rewardLoaded)
         {
-            return;
-        }
-        Debug.Log("AnyThinkCom: reward video played");
-        rewardShownCount++;
-        if (actionRewardCompleted != null)
-        {
-            actionRewardCompleted(paramRewardInt, paramRewardString);
+            PlayReward("");
         }
     }
 }

@@ -1,50 +1,11 @@
-// Stand-in for the project's MyByteCode ad SDK wrapper: there is no ad service here; it records the calls and a reward video "plays" at once.
-using System;
-using System.Runtime.CompilerServices;
+// Stand-in for the project's MyByteCode ad SDK wrapper: no ad service; see AdNetwork.
 using UnityEngine;
 
-public class MyByteCode
+public class MyByteCode : AdNetwork<MyByteCode>
 {
-    private static MyByteCode instance;
-
-    public Action<int, string> actionRewardCompleted;
-    public int paramRewardInt;
-    public string paramRewardString;
-
     // Host-facing: what the game asked for.
-    public bool bannerShown;
-    public string lastBannerCodeId;
-    public int rewardShownCount;
-    public string lastRewardCodeId;
     public int fullShownCount;
     public string lastFullCodeId;
-
-    public static MyByteCode GetInstance()
-    {
-        if (instance == null)
-        {
-            instance = new MyByteCode();
-        }
-        return instance;
-    }
-
-    [ModuleInitializer]
-    internal static void RegisterWithEngineLoop()
-    {
-        EngineLoop.onReset += () => instance = null;
-    }
-
-    public void ShowBannerExpress(string codeId, string width, string height)
-    {
-        Debug.Log("MyByteCode: banner " + codeId + " shown");
-        bannerShown = true;
-        lastBannerCodeId = codeId;
-    }
-
-    public void HideBannerExpress()
-    {
-        bannerShown = false;
-    }
 
     // Loads and shows a full-screen video.
     public void LoadFullScreenVideoAd(string codeId)
@@ -52,17 +13,5 @@ public class MyByteCode
         Debug.Log("MyByteCode: full-screen video " + codeId + " shown");
         fullShownCount++;
         lastFullCodeId = codeId;
-    }
-
-    // Loads and plays a reward video, which is watched to the end at once.
-    public void LoadRewardAd(string codeId)
-    {
-        Debug.Log("MyByteCode: reward video " + codeId + " played");
-        rewardShownCount++;
-        lastRewardCodeId = codeId;
-        if (actionRewardCompleted != null)
-        {
-            actionRewardCompleted(paramRewardInt, paramRewardString);
-        }
     }
 }
