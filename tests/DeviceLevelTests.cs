@@ -18,27 +18,6 @@ public class DeviceLevelTests : Stage
         DoubleRefersToZoom.bScaleing = false;
     }
 
-    // A level; each unset object field gets a child of its name (a transform, an Image's).
-    static dynamic Build(Type type, Action<GameBase> setup = null)
-    {
-        Action<GameBase> fill = l =>
-        {
-            foreach (var f in type.GetFields())
-            {
-                Type t = f.FieldType;
-                if (f.GetValue(l) == null && (t == typeof(GameObject) || t.IsSubclassOf(typeof(Component))))
-                {
-                    GameObject o = C(l, f.Name);
-                    f.SetValue(l, t == typeof(GameObject) ? o : t.IsAssignableFrom(typeof(RectTransform)) ? o.AddComponent<Image>().transform : o.AddComponent(t));
-                }
-            }
-            setup?.Invoke(l);
-        };
-        return typeof(Stage).GetMethod("Level").MakeGenericMethod(type).Invoke(null, new object[] { fill });
-    }
-
-    static T L<T>(Action<T> setup = null) where T : GameBase => Build(typeof(T), g => setup?.Invoke((T)g));
-
     static T C<T>(Component g, string name, float x = 0, float y = 0) where T : Component => Child<T>(g.gameObject, name, x, y);
 
     static GameObject C(Component g, string name) => Child(g.gameObject, name);
@@ -100,7 +79,7 @@ public class DeviceLevelTests : Stage
     [Fact]
     public void Game37TiltingSwapsTheImageThenATapWins()
     {
-        Game37_cn l = L<Game37_cn>(g => g.successImg.gameObject.SetActive(false));
+        Game37_cn l = Wired<Game37_cn>(g => g.successImg.gameObject.SetActive(false));
         Tilt(0, 0.95f);
         Assert.False(l.image.gameObject.activeSelf);
         l.RightClick(l.successImg.gameObject);
@@ -115,7 +94,7 @@ public class DeviceLevelTests : Stage
     [InlineData(typeof(Game83), "objRootNormal", "objRootYun", 0.5f, 1.5f, null)]
     public void TiltOrShakeSwapsTheStatesAndWins(Type type, string before, string after, float low, float high, string drag)
     {
-        GameBase l = Build(type, g =>
+        GameBase l = Wired(type, g =>
         {
             g.transform.Find(after).gameObject.SetActive(false);
             type.GetField("distance")?.SetValue(g, 0.8f);
@@ -141,7 +120,7 @@ public class DeviceLevelTests : Stage
     [InlineData(false)]
     public void Game42TiltingWinsOnlyWhileHoldingTheBox(bool hold)
     {
-        Game42 l = L<Game42>(g => g.transTargetPos.localPosition = new Vector3(500, 0, 0));
+        Game42 l = Wired<Game42>(g => g.transTargetPos.localPosition = new Vector3(500, 0, 0));
         Run(1.1f);
         if (hold)
         {
@@ -166,7 +145,7 @@ public class DeviceLevelTests : Stage
     public void Game64ButtonsMoveTheGirlTheCakeWinsAWallErrs(bool cake)
     {
         GameObject hit = null;
-        Game64 l = L<Game64>(g =>
+        Game64 l = Wired<Game64>(g =>
         {
             g.objGirl.name = "ImageGirl";
             hit = C(g, "hit");
@@ -187,15 +166,13 @@ public class DeviceLevelTests : Stage
 
     static Game36 Level36()
     {
-        Game36 l = L<Game36>(g =>
+        return Wired<Game36>(g =>
         {
             g.moveSpeed = 100;
             Game36Role role = g.player.gameObject.AddComponent<Game36Role>();
             role.eventSuccess.AddListener(g.OnColliderTarget);
             role.eventFailed.AddListener(g.OnColliderWall);
         });
-        EngineLoop.Frame();
-        return l;
     }
 
     static void Hold(MyEventTrigger b, int frames)
@@ -238,15 +215,12 @@ public class DeviceLevelTests : Stage
     // The spinning target "Ba"; the dart template "Biao"; two darts.
     static dynamic Darts(Type type)
     {
-        dynamic l = Build(type, g =>
+        return Wired(type, g =>
         {
-            dynamic d = g;
-            d.transFeiBa = C<FeiBa>(g, "Ba", 0, 300).transform;
-            d.prefabFeiBiao = C<FeiBiao>(g, "Biao", 0, -500).gameObject;
-            d.countInitFeiBiao = 2;
+            g.transFeiBa = C<FeiBa>(g, "Ba", 0, 300).transform;
+            g.prefabFeiBiao = C<FeiBiao>(g, "Biao", 0, -500).gameObject;
+            g.countInitFeiBiao = 2;
         });
-        EngineLoop.Frame();
-        return l;
     }
 
     // A dart shot, its events calling the level as the template's do, hitting that 0.1 s later.
@@ -331,8 +305,7 @@ public class DeviceLevelTests : Stage
     [InlineData(2f, false, false)]
     public void Game63DropOnAnImageWinsWithTheTargetAtTwo(float scale, bool onImage, bool wins)
     {
-        Game63 l = L<Game63>(g => g.targetTrans.localScale = new Vector3(scale, scale, 1));
-        EngineLoop.Frame();
+        Game63 l = Wired<Game63>(g => g.targetTrans.localScale = new Vector3(scale, scale, 1));
         MyEventTrigger t = l.moveTrans.GetComponent<MyEventTrigger>();
         PointerEventData p = Pointer(l.moveTrans.gameObject, X, Y);
         t.OnBeginDrag(p);
@@ -351,13 +324,12 @@ public class DeviceLevelTests : Stage
     [InlineData(-1, 50f, false)]
     public void Game223DragUpGrowsTheImageTallWins(int steps, float height, bool wins)
     {
-        Game223 l = L<Game223>(g =>
+        Game223 l = Wired<Game223>(g =>
         {
             g.moveSpeed = 100;
             g.minH = 50;
             g.maxH = 300;
         });
-        EngineLoop.Frame();
         MyEventTrigger t = l.image.GetComponent<MyEventTrigger>();
         PointerEventData p = Pointer(l.image.gameObject);
         t.OnBeginDrag(p);
@@ -401,9 +373,8 @@ public class DeviceLevelTests : Stage
     [InlineData(typeof(Game221), -1, true, true)]
     public void TurningTheWheelIntoItsRangeWins(Type type, int quarters, bool wins, bool spinFirst)
     {
-        dynamic l = Build(type);
+        dynamic l = Wired(type);
         RectTransform wheel = l.SteeringWheelObj;
-        EngineLoop.Frame();
         if (spinFirst)
         {
             l.OnStartClick();
@@ -420,13 +391,12 @@ public class DeviceLevelTests : Stage
     [InlineData(false)]
     public void Game145TheRabbitFirstWinsTheHorseFirstErrs(bool holdHorse)
     {
-        Game145 l = L<Game145>(g =>
+        Game145 l = Wired<Game145>(g =>
         {
             g.rabbitObj.AddComponent<Animator>();
             g.horseObj.AddComponent<Animator>();
             g.endPosArr = new[] { C<Image>(g, "r", 0.2f, 0).transform, C<Image>(g, "h", 0.3f, 0).transform };
         });
-        EngineLoop.Frame();
         l.startBtn.OnPointerClick(Pointer(l.startBtn.gameObject));
         if (holdHorse)
         {
@@ -445,7 +415,7 @@ public class DeviceLevelTests : Stage
     [InlineData("tap", 6)]
     public void Game162BrushShowsThePrinceThenBooksWin(string play, int strokes)
     {
-        Game162 l = L<Game162>(g => g.arrayAnswersObj = new[] { C(g, "a1"), C(g, "a2") });
+        Game162 l = Wired<Game162>(g => g.arrayAnswersObj = new[] { C(g, "a1"), C(g, "a2") });
         BtnBrush brush = C<BtnBrush>(l, "brush");
         EngineLoop.Frame();
         Brush(brush, strokes);
@@ -469,7 +439,7 @@ public class DeviceLevelTests : Stage
     [InlineData("tap", 10)]
     public void Game195ElevenStrokesWinElseErrs(string play, int strokes)
     {
-        Game195 l = L<Game195>(g =>
+        Game195 l = Wired<Game195>(g =>
         {
             g.spriteDogSad = Sprite.Create(new Texture2D(1, 1), new Rect(), Vector2.zero);
             g.spriteDogHappy = Sprite.Create(g.spriteDogSad.texture, new Rect(), Vector2.zero);
@@ -493,7 +463,7 @@ public class DeviceLevelTests : Stage
     [Fact]
     public void Game70StrokesFadeTheCharacterTheFifthWins()
     {
-        Game70 l = L<Game70>();
+        Game70 l = Wired<Game70>();
         BtnBrush brush = C<BtnBrush>(l, "brush");
         brush.game70 = l;
         Brush(brush, 1);

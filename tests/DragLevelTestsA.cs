@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -16,43 +15,8 @@ public class DragLevelTestsA : Stage
         get { return Handheld.vibrateCount; }
     }
 
-    /// <summary>
-    /// The level with a view for each view field its prefab wires (arrays get five): an Image with
-    /// DragCom, DropCom and one child, each at its own x; then setup, then the first frame.
-    /// </summary>
-    public static T L<T>(Action<T> setup = null) where T : GameBase
-    {
-        int k = 0;
-        T l = Level<T>(x =>
-        {
-            foreach (FieldInfo f in typeof(T).GetFields())
-            {
-                Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
-                if (f.Name == "textQuestion" || t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t))
-                {
-                    continue;
-                }
-                Array a = Array.CreateInstance(t, f.FieldType.IsArray ? 5 : 1);
-                for (int i = 0; i < a.Length; i++)
-                {
-                    GameObject g = Child<Image>(x.gameObject, f.Name, ++k * 100, 0).gameObject;
-                    g.AddComponent<DragCom>();
-                    g.AddComponent<DropCom>();
-                    Child(g, "c");
-                    a.SetValue(t == typeof(GameObject) ? g : g.GetComponent(t) ?? g.AddComponent(t), i);
-                }
-                f.SetValue(x, f.FieldType.IsArray ? a : a.GetValue(0));
-            }
-            setup?.Invoke(x);
-        });
-        EngineLoop.Frame();
-        return l;
-    }
-
-    static dynamic D(Type t, Action<dynamic> setup = null)
-    {
-        return typeof(DragLevelTestsA).GetMethod("L").MakeGenericMethod(t).Invoke(null, new object[] { setup });
-    }
+    // Levels are wired with arrays of five, views 100 apart, each with a DragCom and a DropCom.
+    static readonly Type[] Drags = { typeof(DragCom), typeof(DropCom) };
 
     static PointerEventData P(GameObject drag, GameObject over)
     {
@@ -89,7 +53,7 @@ public class DragLevelTestsA : Stage
     [InlineData(typeof(Game47), 390, 410)]
     public void SunDraggedFarEnoughSidewaysWins(Type t, float near, float far)
     {
-        dynamic l = D(t, x => x.rectTransSun.localPosition = Vector3.zero);
+        dynamic l = Wired(t, x => x.rectTransSun.localPosition = Vector3.zero, 5, 100, Drags);
         GameObject sun = l.rectTransSun.gameObject;
         DragCom d = sun.GetComponent<DragCom>();
         d.onEventPointUp.AddListener(() => l.CheckWin());
@@ -116,7 +80,7 @@ public class DragLevelTestsA : Stage
     [InlineData(typeof(Game72))]
     public void PieceDroppedOnItsPartnerMovesToTheTargetAndWins(Type t)
     {
-        dynamic l = D(t);
+        dynamic l = Wired(t, null, 5, 100, Drags);
         GameObject a = l.objOK1, b = l.objOK2;
         l.OnPointerClickError(b);
         Assert.True(ErrorShown);
@@ -132,7 +96,7 @@ public class DragLevelTestsA : Stage
     [Fact]
     public void Game18FiveDropsOnTheAnswerSpinAwayThenWin()
     {
-        Game18 l = L<Game18>();
+        Game18 l = Wired<Game18>(null, 5, 100, Drags);
         for (int i = 0; i < 5; i++)
         {
             Assert.False(IsOpen("PanelWin"));
@@ -149,7 +113,7 @@ public class DragLevelTestsA : Stage
     [Fact]
     public void Game20RightTapsFadeAndWinAndWrongTapsOrDragsErr()
     {
-        Game20 l = L<Game20>(x => x.successCount = 2);
+        Game20 l = Wired<Game20>(x => x.successCount = 2, 5, 100, Drags);
         l.RightClick(l.gameObject);
         Assert.Equal(0.5f, l.buttImg.color.a);
         l.WrongClick(l.gameObject);
@@ -171,7 +135,7 @@ public class DragLevelTestsA : Stage
     [InlineData(typeof(Game56))]
     public void AnswerDroppedWinsAndAReleaseElsewhereErrs(Type t)
     {
-        dynamic l = D(t);
+        dynamic l = Wired(t, null, 5, 100, Drags);
         GameObject a = Child<DragCom>(l.gameObject, "a").gameObject;
         Mv(a, 50);
         l.OnPointUpline(a);
@@ -188,7 +152,7 @@ public class DragLevelTestsA : Stage
     [Fact]
     public void Game113DuckDroppedOnTheCloudWinsAndOtherReleasesGoBack()
     {
-        Game113 l = L<Game113>();
+        Game113 l = Wired<Game113>(null, 5, 100, Drags);
         GameObject duck = l.objDuck, o = Child<DragCom>(l.gameObject, "o").gameObject;
         l.PointDownDuck(duck);
         Mv(duck, 50);
@@ -209,7 +173,7 @@ public class DragLevelTestsA : Stage
     [Fact]
     public void Game127PipeDraggedOutOfItsBoxThenTappedWins()
     {
-        Game127 l = L<Game127>(x => x.waterPipeObj.transform.position = new Vector3(-2, 0, 0));
+        Game127 l = Wired<Game127>(x => x.waterPipeObj.transform.position = new Vector3(-2, 0, 0), 5, 100, Drags);
         GameObject p = l.waterPipeObj;
         l.OnPointUpLine(p);
         l.ButtonClick(p);
@@ -225,7 +189,7 @@ public class DragLevelTestsA : Stage
     [Fact]
     public void Game128BothItemsOnTheirTargetsWinAndAWrongDropFliesBack()
     {
-        Game128 l = L<Game128>();
+        Game128 l = Wired<Game128>(null, 5, 100, Drags);
         Drop(l, l.obj1, l.objOk2);
         Run(0.6f);
         Assert.Equal(1, Errors);
@@ -242,7 +206,7 @@ public class DragLevelTestsA : Stage
     [Fact]
     public void Game129MouseHopsBetweenHolesUntilDroppedOnTheHammer()
     {
-        Game129 l = L<Game129>();
+        Game129 l = Wired<Game129>(null, 5, 100, Drags);
         Transform m = l.mouseObj.transform, hole = m.parent;
         Assert.Contains(hole, l.itemArr);
         Run(2.1f);
@@ -259,7 +223,7 @@ public class DragLevelTestsA : Stage
     [Fact]
     public void Game136RightDragWhileHoldingOpensTheDoorAndWins()
     {
-        Game136 l = L<Game136>();
+        Game136 l = Wired<Game136>(null, 5, 100, Drags);
         DragGesture g = Child<DragGesture>(l.gameObject, "kid", 0, 0);
         g.DragRightEvent.AddListener(l.OnDragRight);
         GameObject o = g.gameObject;
@@ -289,12 +253,12 @@ public class DragLevelTestsA : Stage
     [InlineData(typeof(Game140))]
     public void HeldButtonsMoveThePlayerAndTheObstacleTakesAHeart(Type t)
     {
-        dynamic l = D(t, x =>
+        dynamic l = Wired(t, x =>
         {
             x.moveSpeed = 30f;
             x.player.transform.localPosition = new Vector3(-200, 0, 0);
             x.player.gameObject.AddComponent<Animator>();
-        });
+        }, 5, 100, Drags);
         MyEventTrigger left = l.leftBtn, right = l.rightBtn;
         Transform p = l.player.transform;
         left.OnPointerDown(Pointer());
@@ -323,7 +287,7 @@ public class DragLevelTestsA : Stage
     [Fact]
     public void Game155WoodLitAtTheFireAndALongPressSendsTheMouseOutAndWins()
     {
-        Game155 l = L<Game155>();
+        Game155 l = Wired<Game155>(null, 5, 100, Drags);
         GameObject flame = l.woodObj.transform.GetChild(0).gameObject;
         flame.SetActive(false);
         Drop(l, l.mouseObj, l.fireObj);
@@ -346,7 +310,7 @@ public class DragLevelTestsA : Stage
     [Fact]
     public void Game158TiltShowsTheKeyAndTheKeyDroppedOnTheLockWins()
     {
-        Game158 l = L<Game158>(x => x.keyObj.SetActive(false));
+        Game158 l = Wired<Game158>(x => x.keyObj.SetActive(false), 5, 100, Drags);
         l.lockObj.GetComponent<DropCom>().onDropEvent.AddListener(() => l.OnDropLock(l.lockObj));
         Run(0.1f);
         Assert.False(l.keyObj.activeSelf);
@@ -365,7 +329,7 @@ public class DragLevelTestsA : Stage
     [Fact]
     public void Game163AirshipDroppedOnTheAlienWinsAndOtherDropsFlyBack()
     {
-        Game163 l = L<Game163>(x => x.etShowObj.SetActive(false));
+        Game163 l = Wired<Game163>(x => x.etShowObj.SetActive(false), 5, 100, Drags);
         GameObject o = Child<DragCom>(l.gameObject, "o").gameObject;
         Drop(l, o, l.etObj);
         Run(0.6f);
@@ -380,12 +344,12 @@ public class DragLevelTestsA : Stage
     [Fact]
     public void Game206BlueAndYellowDroppedOnEachOtherMakeGreenAndWin()
     {
-        Game206 l = L<Game206>(x =>
+        Game206 l = Wired<Game206>(x =>
         {
             x.blueDropCom.name = "ImageBlue";
             x.yellowDropCom.name = "ImageYellow";
             x.objGreen.SetActive(false);
-        });
+        }, 5, 100, Drags);
         GameObject b = l.blueDropCom.gameObject, y = l.yellowDropCom.gameObject;
         Mv(y, 50);
         l.blackDropCom.OnDrop(P(y, l.blackDropCom.gameObject));

@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
@@ -88,6 +89,45 @@ public class Stage
         obj.SetActive(true);
         int number = LevelNumber(typeof(T).Name);
         level.SetLevelInfo(DataManager.Instance.GetLevel(number), number);
+        return level;
+    }
+
+    /// <summary>
+    /// Level<T> with a view for each view field still unset (arrays get arrayLength): a child of the
+    /// field's name with an Image, the components in with and one child "c", the k-th at
+    /// x = k * spacing; then setup, then the first frame.
+    /// </summary>
+    public static T Wired<T>(Action<T> setup = null, int arrayLength = 3, float spacing = 0, params Type[] with) where T : GameBase
+    {
+        return Wired(typeof(T), l => setup?.Invoke((T)l), arrayLength, spacing, with);
+    }
+
+    public static dynamic Wired(Type type, Action<dynamic> setup = null, int arrayLength = 3, float spacing = 0, params Type[] with)
+    {
+        int k = 0;
+        Action<GameBase> fill = l =>
+        {
+            foreach (FieldInfo f in type.GetFields())
+            {
+                Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+                if (f.GetValue(l) != null || t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t))
+                {
+                    continue;
+                }
+                Array a = Array.CreateInstance(t, f.FieldType.IsArray ? arrayLength : 1);
+                for (int i = 0; i < a.Length; i++)
+                {
+                    GameObject g = Child<Image>(l.gameObject, f.Name, ++k * spacing, 0).gameObject;
+                    Array.ForEach(with, w => g.AddComponent(w));
+                    Child(g, "c");
+                    a.SetValue(t == typeof(GameObject) ? g : g.GetComponent(t) ?? g.AddComponent(t), i);
+                }
+                f.SetValue(l, f.FieldType.IsArray ? a : a.GetValue(0));
+            }
+            setup?.Invoke(l);
+        };
+        dynamic level = typeof(Stage).GetMethod("Level").MakeGenericMethod(type).Invoke(null, new object[] { fill });
+        EngineLoop.Frame();
         return level;
     }
 
