@@ -14,8 +14,7 @@ public class Game117 : GameBase
 	{
 		if (isStart)
 		{
-			// Adds Time.time, not deltaTime, so the sum grows faster the longer the game has run.
-			m_timer += Time.time;
+			m_timer += Time.deltaTime * 1000f;
 			if (m_timer >= time)
 			{
 				Run();

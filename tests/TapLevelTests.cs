@@ -441,12 +441,16 @@ public class TapLevelTests : Stage
             l.lightSpr = new[] { NewSprite(), NewSprite() };
             l.image = Enumerable.Range(0, 4).Select(i => Child<Image>(l.gameObject, "light" + i)).ToArray();
         });
+        EngineLoop.Frame(900f);
         level.StartClick();
         Assert.True(level.stopBtn.gameObject.activeSelf && !level.startBtn.gameObject.activeSelf);
+        float started = Time.time;
         for (int i = 0; i < 5000 && level.image[lit].sprite != level.lightSpr[1]; i++)
         {
             EngineLoop.Frame();
         }
+        // 1000 ms to the first light, 500 ms to the second, 1000 ms to the third, long after the start.
+        Assert.InRange(Time.time - started, lit + 0.45f, lit + 0.6f);
         Assert.Equal(1, level.image.Count(i => i.sprite == level.lightSpr[1]));
         level.StopClick();
         Assert.True(level.startBtn.gameObject.activeSelf && !level.stopBtn.gameObject.activeSelf);
