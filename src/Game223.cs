@@ -36,7 +36,7 @@ public class Game223 : GameBase
     {
         // The event object is kept, and its position is read on each later drag step.
         _pointerEventData = eventData;
-        _startTouchPos = image.transform.position;
+        _startTouchPos = eventData.position;
     }
 
     public void OnDrag(PointerEventData eventData)

@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
+using UnityEditor.Events;
 using Xunit;
 
 public class DeviceLevelTests : Stage
@@ -168,7 +169,7 @@ public class DeviceLevelTests : Stage
     {
         return Wired<Game36>(g =>
         {
-            g.moveSpeed = 100;
+            g.moveSpeed = 100 * Pixel;
             Game36Role role = g.player.gameObject.AddComponent<Game36Role>();
             role.eventSuccess.AddListener(g.OnColliderTarget);
             role.eventFailed.AddListener(g.OnColliderWall);
@@ -194,7 +195,7 @@ public class DeviceLevelTests : Stage
         MyEventTrigger b = new[] { l.upBtn, l.downBtn, l.leftBtn, l.rightBtn }[button];
         Hold(b, 3);
         EngineLoop.Frame();
-        Assert.Equal(new Vector3(300 * x, 300 * y, 0), l.player.transform.localPosition);
+        Near(new Vector3(300 * x, 300 * y, 0), l.player.transform.localPosition);
         Hold(b, 7);
         Run(0.3f);
         Assert.Equal(Vector3.zero, l.player.transform.localPosition);
@@ -212,25 +213,26 @@ public class DeviceLevelTests : Stage
         Assert.Equal(win ? 0 : 1, restarts);
     }
 
-    // The spinning target "Ba"; the dart template "Biao"; two darts.
+    // The spinning target "Ba"; the dart template "Biao", its events wired to the level; two darts.
     static dynamic Darts(Type type)
     {
         return Wired(type, g =>
         {
             g.transFeiBa = C<FeiBa>(g, "Ba", 0, 300).transform;
-            g.prefabFeiBiao = C<FeiBiao>(g, "Biao", 0, -500).gameObject;
+            FeiBiao biao = C<FeiBiao>(g, "Biao", 0, -500);
+            UnityEventTools.AddPersistentListener(biao.eventColliderBa, (UnityAction)Delegate.CreateDelegate(typeof(UnityAction), g, "OnColliderEventBa"));
+            UnityEventTools.AddPersistentListener(biao.eventColliderFeiBiao, (UnityAction)Delegate.CreateDelegate(typeof(UnityAction), g, "OnCollierEventFeiBiao"));
+            g.prefabFeiBiao = biao.gameObject;
             g.countInitFeiBiao = 2;
         });
     }
 
-    // A dart shot, its events calling the level as the template's do, hitting that 0.1 s later.
+    // A dart shot, hitting that 0.1 s later.
     static FeiBiao Shoot(dynamic l, Component hit)
     {
         l.ClickShoot();
         Transform parent = ((GameObject)l.prefabFeiBiao).transform.parent;
         FeiBiao dart = parent.GetChild(parent.childCount - 1).GetComponent<FeiBiao>();
-        dart.eventColliderBa.AddListener(() => l.OnColliderEventBa());
-        dart.eventColliderFeiBiao.AddListener(() => l.OnCollierEventFeiBiao());
         Run(0.1f);
         dart.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(hit.gameObject));
         return dart;
@@ -279,7 +281,7 @@ public class DeviceLevelTests : Stage
         EngineLoop.Frame();
         zoom.ClickReduce();
         Assert.Equal(1.9f, ba.localScale.x, 3);
-        Assert.Equal(1f, dart.transform.lossyScale.x, 3);
+        Assert.Equal(1f, dart.transform.lossyScale.x / Pixel, 3);
         l.ClickShoot();
         Assert.Equal("x 0", Count(l));
     }
@@ -312,7 +314,7 @@ public class DeviceLevelTests : Stage
         Input.SetMouse(new Vector3(X + 200, Y, 0), true);
         p.pointerEnter = onImage ? l.targetTrans.gameObject : l.gameObject;
         t.OnDrag(p);
-        Assert.Equal(new Vector3(200, 0, 0), l.moveTrans.localPosition);
+        Near(new Vector3(200, 0, 0), l.moveTrans.localPosition);
         t.OnEndDrag(p);
         Assert.Equal(wins, Won());
     }
@@ -331,7 +333,7 @@ public class DeviceLevelTests : Stage
             g.maxH = 300;
         });
         MyEventTrigger t = l.image.GetComponent<MyEventTrigger>();
-        PointerEventData p = Pointer(l.image.gameObject);
+        PointerEventData p = Pointer(l.image.gameObject, X, Y);
         t.OnBeginDrag(p);
         for (int i = 1; i <= Math.Abs(steps); i++)
         {
@@ -347,13 +349,13 @@ public class DeviceLevelTests : Stage
 
     static readonly float[] Round = { 100, 0, -100, 0 };
 
-    // Quarter turns (positive: anticlockwise) round what the levels take for the wheel's centre.
+    // A finger circling the wheel at the level's centre by quarter turns (positive: anticlockwise).
     static void Turn(RectTransform wheel, int quarters)
     {
         MyEventTrigger t = wheel.GetComponent<MyEventTrigger>();
         PointerEventData p = Pointer(wheel.gameObject);
         t.OnBeginDrag(p);
-        Vector3 c = wheel.position + wheel.parent.position;
+        Vector3 c = new Vector3(X, Y, 0);
         for (int i = 0; i <= Math.Abs(quarters); i++)
         {
             int k = (i * Math.Sign(quarters) + 4) % 4;
@@ -382,6 +384,7 @@ public class DeviceLevelTests : Stage
             Assert.Equal(105f, wheel.eulerAngles.z, 2);
         }
         Turn(wheel, quarters);
+        Assert.Equal(((spinFirst ? 105 : 0) + quarters * 90 + 360) % 360, wheel.eulerAngles.z, 1);
         Assert.Equal(wins, Won(1.1f));
     }
 

@@ -141,7 +141,7 @@ public class DragLevelTestsA : Stage
         l.OnPointUpline(a);
         Run(0.5f);
         Assert.True(ErrorShown);
-        Assert.Equal(t == typeof(Game56) ? 0 : 50, a.transform.localPosition.x);
+        Assert.Equal(t == typeof(Game56) ? 0 : 50, a.transform.localPosition.x, 3);
         l.OnPointUpline(a);
         l.OnDropAnswer(a);
         Assert.True(Won());
@@ -173,7 +173,7 @@ public class DragLevelTestsA : Stage
     [Fact]
     public void Game127PipeDraggedOutOfItsBoxThenTappedWins()
     {
-        Game127 l = Wired<Game127>(x => x.waterPipeObj.transform.position = new Vector3(-2, 0, 0), 5, 100, Drags);
+        Game127 l = Wired<Game127>(x => x.waterPipeObj.transform.localPosition = new Vector3(-400, 0, 0), 5, 100, Drags);
         GameObject p = l.waterPipeObj;
         l.OnPointUpLine(p);
         l.ButtonClick(p);
@@ -255,7 +255,7 @@ public class DragLevelTestsA : Stage
     {
         dynamic l = Wired(t, x =>
         {
-            x.moveSpeed = 30f;
+            x.moveSpeed = 30 * Pixel;
             x.player.transform.localPosition = new Vector3(-200, 0, 0);
             x.player.gameObject.AddComponent<Animator>();
         }, 5, 100, Drags);
@@ -264,13 +264,13 @@ public class DragLevelTestsA : Stage
         left.OnPointerDown(Pointer());
         EngineLoop.Frame();
         left.OnPointerUp(Pointer());
-        Assert.Equal(-230, p.localPosition.x);
+        Assert.Equal(-230, p.localPosition.x, 3);
         right.OnPointerDown(Pointer());
         Run(2);
         right.OnPointerUp(Pointer());
         Assert.Equal(1, Errors);
         Assert.False(l.heart[4].GetChild(0).gameObject.activeSelf);
-        Assert.Equal(-200, p.localPosition.x);
+        Assert.Equal(-200, p.localPosition.x, 3);
         if (t == typeof(Game140))
         {
             l.OnTitlePointUpline(l.gameObject);
@@ -293,7 +293,7 @@ public class DragLevelTestsA : Stage
         Drop(l, l.mouseObj, l.fireObj);
         Run(0.6f);
         Assert.Equal(1, Errors);
-        Assert.Equal(100, l.mouseObj.transform.localPosition.x);
+        Assert.Equal(100, l.mouseObj.transform.localPosition.x, 3);
         Drop(l, l.woodObj, l.fireObj);
         Run(0.6f);
         Assert.True(flame.activeSelf);
@@ -320,7 +320,7 @@ public class DragLevelTestsA : Stage
         Drop(l, l.doorObj, l.lockObj);
         Run(0.5f);
         Assert.Equal(1, Errors);
-        Assert.Equal(100, l.doorObj.transform.localPosition.x);
+        Assert.Equal(100, l.doorObj.transform.localPosition.x, 3);
         Drop(l, l.keyObj, l.lockObj);
         Assert.True(Won());
         Assert.Equal(1, Errors);

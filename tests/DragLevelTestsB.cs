@@ -167,7 +167,7 @@ public class DragLevelTestsB : Stage
             a.eventNext.AddListener(l.NextStayLevel);
             a.eventPrevious.AddListener(l.PreviousStayLevel);
             a.evnetNextExit.AddListener(l.NextExitLevel);
-            l.moveSpeed = 60;
+            l.moveSpeed = 60 * Pixel;
         });
         MyEventTrigger m = g.mouseObj.GetComponent<MyEventTrigger>();
         m.OnBeginDrag(Pointer());

@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using com.ootii.Messages;
+using UnityEditor.Events;
 using Xunit;
 
 public class PanelTests : Stage
@@ -306,12 +307,17 @@ public class PanelTests : Stage
     [Fact]
     public void RestartGameRunsAFreshInstanceOfTheLevel()
     {
-        LevelPrefab<Game64>().objGirl = Child(Resources.Load<GameObject>("Levels/Game64"), "girl");
-        Play(37);
+        Game64 prefab = LevelPrefab<Game64>();
+        prefab.objGirl = Child(prefab.gameObject, "girl");
+        UnityEventTools.AddPersistentListener(Child<ButtonMultiTouch>(prefab.gameObject, "right").onEventPointDown, prefab.OnEventPointDownRight);
+        UserData.SetCurrentLevel(37);
+        OpenMain().ClickPlay();
+        EngineLoop.Frame();
         Game64 first = Running<Game64>();
-        first.OnEventPointDownRight();
+        first.transform.Find("right").GetComponent<ButtonMultiTouch>().OnPointerDown(Pointer());
         Run(0.5f);
         Assert.True(first.objGirl.transform.localPosition.x > 4);
+        Assert.Equal(Vector3.zero, prefab.objGirl.transform.localPosition);
         first.OnColliderWall();
         Assert.True(ErrorShown);
         Run(0.6f);
@@ -319,6 +325,9 @@ public class PanelTests : Stage
         Assert.False(first);
         Assert.Equal(Vector3.zero, fresh.objGirl.transform.localPosition);
         Assert.Equal("第37关", fresh.textQuestion.text);
+        fresh.transform.Find("right").GetComponent<ButtonMultiTouch>().OnPointerDown(Pointer());
+        Run(0.5f);
+        Assert.True(fresh.objGirl.transform.localPosition.x > 4);
     }
 
     static void StartGame()
@@ -377,7 +386,7 @@ public class PanelTests : Stage
         Assert.False(MyByteCode.GetInstance().bannerShown);
         Assert.Equal(6, UserData.GetEnergy());
         Run(0.25f);
-        Assert.InRange(keys.transform.GetChild(2).position.x, 1, keys.objImageKey.transform.position.x - 1);
+        Assert.InRange(keys.transform.GetChild(2).position.x, Pixel, keys.objImageKey.transform.position.x - Pixel);
         Assert.Equal("5", keys.textKeyAmount.text);
         Run(0.3f);
         Assert.Equal("6", keys.textKeyAmount.text);

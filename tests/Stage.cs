@@ -16,6 +16,9 @@ public class Stage
 {
     public static GameObject canvas;
 
+    // A canvas pixel in world units: the camera's 10 units span the screen's 1920 pixels.
+    public const float Pixel = 10f / 1920;
+
     public Stage()
     {
         EngineLoop.Reset();
@@ -170,6 +173,11 @@ public class Stage
             Thread.Sleep(5);
         }
         return condition();
+    }
+
+    public static void Near(Vector3 expected, Vector3 actual)
+    {
+        Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual);
     }
 
     public static bool IsOpen(string panel)

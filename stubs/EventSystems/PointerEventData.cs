@@ -25,15 +25,15 @@ namespace UnityEngine.EventSystems
 
         public GameObject pointerDrag { get; set; }
 
-        // An overlay canvas is raycast without a camera.
+        // The canvas is raycast through the game's camera.
         public Camera enterEventCamera
         {
-            get { return null; }
+            get { return Camera.main; }
         }
 
         public Camera pressEventCamera
         {
-            get { return null; }
+            get { return Camera.main; }
         }
     }
 }

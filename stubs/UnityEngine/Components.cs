@@ -3,7 +3,8 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    // Screen-space overlay canvas: a root canvas covers the screen, so screen pixels are world units.
+    // A Screen Space - Camera canvas on the game's camera: a root canvas sits at the world origin,
+    // scaled so that the screen's height spans the camera's view.
     public sealed class Canvas : Behaviour
     {
         public int sortingOrder;
@@ -14,16 +15,41 @@ namespace UnityEngine
             if ((object)transform.parent == null)
             {
                 RectTransform rt = (RectTransform)transform;
-                rt.position = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+                rt.position = Vector3.zero;
+                rt.localScale = Vector3.one * (2f * Camera.main.orthographicSize / Screen.height);
                 rt.sizeDelta = new Vector2(Screen.width, Screen.height);
             }
         }
     }
 
+    // The game's orthographic camera, looking along +z from z = -10.
     public sealed class Camera : Behaviour
     {
-        // The UI-only scene has no camera.
-        public static Camera main { get { return null; } }
+        static Camera s_Main;
+
+        internal float orthographicSize = 5f;
+
+        // Made on first use in each scene, as the scene's "Main Camera" would be there.
+        public static Camera main
+        {
+            get
+            {
+                if (s_Main == null)
+                {
+                    GameObject go = new GameObject("Main Camera");
+                    go.transform.position = new Vector3(0f, 0f, -10f);
+                    s_Main = go.AddComponent<Camera>();
+                }
+                return s_Main;
+            }
+        }
+
+        // A screen point on the camera's near plane, in world units.
+        internal Vector3 ScreenToWorldPoint(Vector2 screenPoint)
+        {
+            float unit = 2f * orthographicSize / Screen.height;
+            return transform.position + new Vector3((screenPoint.x - Screen.width / 2f) * unit, (screenPoint.y - Screen.height / 2f) * unit, 0f);
+        }
     }
 
     // The animation itself isn't played; the state asked for is kept.
@@ -72,7 +98,7 @@ namespace UnityEngine
         public Transform transform { get { return (object)gameObject == null ? null : gameObject.transform; } }
     }
 
-    // An overlay canvas: screen space is world space, whatever the camera.
+    // A screen point goes through the camera given; without one, screen space is world space, as for an overlay.
     public static class RectTransformUtility
     {
         // The screen point cast along the view direction onto the rect's plane.
@@ -80,7 +106,7 @@ namespace UnityEngine
         {
             worldPoint = Vector3.zero;
             Vector3 normal = rect.rotation * Vector3.back;
-            Vector3 origin = new Vector3(screenPoint.x, screenPoint.y, 0f);
+            Vector3 origin = (object)cam == null ? new Vector3(screenPoint.x, screenPoint.y, 0f) : cam.ScreenToWorldPoint(screenPoint);
             Vector3 dir = Vector3.forward;
             float denom = Vector3.Dot(dir, normal);
             if (Mathf.Abs(denom) < 1E-06f)

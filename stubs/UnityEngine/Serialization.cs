@@ -139,9 +139,18 @@ namespace UnityEngine
         {
             if (IsEvent(type))
             {
-                // Runtime listeners aren't serialized: the copy gets a fresh event.
+                // Runtime listeners aren't serialized: the copy gets a fresh event with the persistent calls.
                 Type t = v != null ? v.GetType() : type;
-                return t.IsAbstract ? null : Activator.CreateInstance(t, true);
+                if (t.IsAbstract)
+                {
+                    return null;
+                }
+                Events.UnityEventBase fresh = (Events.UnityEventBase)Activator.CreateInstance(t, true);
+                if (v != null)
+                {
+                    ((Events.UnityEventBase)v).CopyPersistentCalls(fresh, map);
+                }
+                return fresh;
             }
             if (v == null || v is string || type.IsValueType)
             {
