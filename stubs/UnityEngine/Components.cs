@@ -16,7 +16,7 @@ namespace UnityEngine
             {
                 RectTransform rt = (RectTransform)transform;
                 rt.position = Vector3.zero;
-                rt.localScale = Vector3.one * (2f * Camera.main.orthographicSize / Screen.height);
+                rt.localScale = Vector3.one * Camera.main.unitsPerPixel;
                 rt.sizeDelta = new Vector2(Screen.width, Screen.height);
             }
         }
@@ -44,10 +44,16 @@ namespace UnityEngine
             }
         }
 
+        // The world size of a screen pixel: the view's height spans the screen's.
+        internal float unitsPerPixel
+        {
+            get { return 2f * orthographicSize / Screen.height; }
+        }
+
         // A screen point on the camera's near plane, in world units.
         internal Vector3 ScreenToWorldPoint(Vector2 screenPoint)
         {
-            float unit = 2f * orthographicSize / Screen.height;
+            float unit = unitsPerPixel;
             return transform.position + new Vector3((screenPoint.x - Screen.width / 2f) * unit, (screenPoint.y - Screen.height / 2f) * unit, 0f);
         }
     }
