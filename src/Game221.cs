@@ -27,7 +27,8 @@ public class Game221 : GameBase
 
     void OnBeginDrag(PointerEventData eventData)
     {
-
+        // Each drag takes a fresh starting point, so no jump occurs.
+        isFirstClick = true;
     }
 
     public void OnDrag(PointerEventData eventData)
@@ -81,13 +82,6 @@ public class Game221 : GameBase
 
                 NowPos = MousePos;
             }
-        }
-
-        // A released mouse button makes the next drag take a fresh starting point, so no jump
-        // occurs.
-        if (Input.GetMouseButtonUp(0))
-        {
-            isFirstClick = true;
         }
     }
 

@@ -38,6 +38,8 @@ public class Game29 : GameBase
 
 	void OnBeginDrag(UnityEngine.EventSystems.PointerEventData eventData)
 	{
+        // Each drag starts fresh: its first frame only sets the reference point.
+        isFirstClick = true;
     }
 
 	public void OnDrag(UnityEngine.EventSystems.PointerEventData eventData)
@@ -100,12 +102,6 @@ public class Game29 : GameBase
             }
         }
 
-
-        // Releasing the button resets the first-drag state for the next drag.
-        if (Input.GetMouseButtonUp(0))
-        {
-            isFirstClick = true;
-        }
 
     }
 	public void OnEndDrag(UnityEngine.EventSystems.PointerEventData eventData)

@@ -373,7 +373,9 @@ public class DeviceLevelTests : Stage
     [InlineData(typeof(Game221), 1, true, false)]
     [InlineData(typeof(Game221), -1, false, false)]
     [InlineData(typeof(Game221), -1, true, true)]
-    public void TurningTheWheelIntoItsRangeWins(Type type, int quarters, bool wins, bool spinFirst)
+    [InlineData(typeof(Game29), 1, true, false, 1)]
+    [InlineData(typeof(Game221), -2, true, true, 1)]
+    public void TurningTheWheelIntoItsRangeWins(Type type, int quarters, bool wins, bool spinFirst, int again = 0)
     {
         dynamic l = Wired(type);
         RectTransform wheel = l.SteeringWheelObj;
@@ -384,7 +386,12 @@ public class DeviceLevelTests : Stage
             Assert.Equal(105f, wheel.eulerAngles.z, 2);
         }
         Turn(wheel, quarters);
-        Assert.Equal(((spinFirst ? 105 : 0) + quarters * 90 + 360) % 360, wheel.eulerAngles.z, 1);
+        if (again != 0)
+        {
+            // The second drag grabs the wheel where the first began, not where it let go.
+            Turn(wheel, again);
+        }
+        Assert.Equal(((spinFirst ? 105 : 0) + (quarters + again) * 90 + 360) % 360, wheel.eulerAngles.z, 1);
         Assert.Equal(wins, Won(1.1f));
     }
 
