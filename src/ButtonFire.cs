@@ -87,8 +87,8 @@ public class ButtonFire : MonoBehaviour,
     public void OnPointerUp(PointerEventData eventData)
     {
         GetComponent<Image>().raycastTarget = true;
-        // Pointer-up also runs the click check for a plain tap, so one tap may check twice
-        // together with OnPointerClick.
+        // Pointer-up runs the click check for a plain tap: raycasts are off since the press, so the
+        // release's raycast misses this fire and the event system sends it no click.
         if(!hasDrag) {
             OnPointerClick(null);
         }else {

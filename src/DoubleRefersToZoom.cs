@@ -64,8 +64,10 @@ public class DoubleRefersToZoom : MonoBehaviour
             {
                 bScaleing = false;
             }
-
-            bScaleing = true;
+            else
+            {
+                bScaleing = true;
+            }
 
             //计算老的两点距离和新的两点间距离，变大要放大模型，变小要缩放模型  
             float oldDistance = Vector2.Distance(oldTouch1.position, oldTouch2.position);

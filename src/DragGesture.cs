@@ -47,7 +47,8 @@ public class DragGesture : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndD
 
     public bool CheckDistances()
     {
-        // Only the x difference is measured, in screen pixels, against moveDistances.
+        // Only the x difference is measured, in screen pixels, against moveDistances; the vertical
+        // swipes measure the y difference the same way.
         return Mathf.Abs((_pointerEventData.position.x - _startTouchPos.x))>moveDistances;
     }
 
@@ -70,17 +71,17 @@ public class DragGesture : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndD
                 DragLeftEvent.Invoke();
 
         }
-        else if (_pointerEventData.position.y > _startTouchPos.y && CheckDistances())
+        else if (_pointerEventData.position.y > _startTouchPos.y && Mathf.Abs(_pointerEventData.position.y - _startTouchPos.y) > moveDistances)
         {
-            _dragType = DragType.Down;
+            _dragType = DragType.Up;
 
             if (DragUpEvent != null)
                 DragUpEvent.Invoke();
 
         }
-        else if (_pointerEventData.position.y < _startTouchPos.y && CheckDistances())
+        else if (_pointerEventData.position.y < _startTouchPos.y && Mathf.Abs(_pointerEventData.position.y - _startTouchPos.y) > moveDistances)
         {
-            _dragType = DragType.Up;
+            _dragType = DragType.Down;
 
             if (DragDownEvent != null)
                 DragDownEvent.Invoke();

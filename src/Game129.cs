@@ -83,6 +83,7 @@ public class Game129 : GameBase
     /// </summary>
     public void OnDropHammer(GameObject obj)
     {
+        hasWin = true;
         ShowWin(gameObject,0.8f);
     }
 

@@ -54,9 +54,10 @@ public class Game139 : GameBase {
 
     // Update is called once per frame
     private void Update() {
-        // Movement runs only while a button is held and the level is not won; each frame adds
-        // moveSpeed directly, so speed depends on frame rate.
-        if (!hasWin && direction != Direction.None) {
+        // Movement runs only while a button is held, the level is not won and no knockback or
+        // reset tween is moving the player; each frame adds moveSpeed directly, so speed depends
+        // on frame rate.
+        if (!hasWin && !isMove && direction != Direction.None) {
             Vector3 pos = player.transform.position;
             switch (direction) {
                 case Direction.Left:
@@ -94,11 +95,14 @@ public class Game139 : GameBase {
             isMove = true;
             LeanTween.move(player.gameObject, errPos[0].position, 0.3f).setOnComplete(() => {
                 LeanTween.move(player.gameObject, errPos[1].position, 0.3f).setOnComplete(() => {
-                    // heratIndex starts at 5, so the heart array needs at least five entries; a
-                    // further loss at zero would index heart[-1].
+                    // heratIndex starts at 5, so the heart array needs at least five entries; the
+                    // last heart lost shows the loss panel.
                     heart[heratIndex - 1].GetChild(0).gameObject.SetActive(false);
                     heratIndex--;
                     ShowError(gameObject);
+                    if (heratIndex == 0) {
+                        showBg.gameObject.SetActive(true);
+                    }
                     LeanTween.delayedCall(0.5f, () => {
                         player.transform.position = oldPosition;
                         isMove = false;
@@ -119,8 +123,7 @@ public class Game139 : GameBase {
             heratIndex--;
             ShowError(gameObject);
             isMove = false;
-            // Only this path shows showBg when the last heart is gone; the knockback path above
-            // never checks for zero.
+            // Like the knockback path, this shows showBg when the last heart is gone.
             if (heratIndex == 0) {
                 showBg.gameObject.SetActive(true);
             }

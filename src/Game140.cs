@@ -53,7 +53,8 @@ public class Game140 : GameBase {
 
     // Update is called once per frame
     private void Update() {
-        if (!hasWin && direction != Direction.None) {
+        // No step while a knockback or reset tween is moving the player.
+        if (!hasWin && !isMove && direction != Direction.None) {
             Vector3 pos = player.transform.position;
             switch (direction) {
                 case Direction.Left:
@@ -91,11 +92,13 @@ public class Game140 : GameBase {
             // back to the start position.
             LeanTween.move(player.gameObject, errPos[0].position, 0.3f).setOnComplete(() => {
                 LeanTween.move(player.gameObject, errPos[1].position, 0.3f).setOnComplete(() => {
-                    // With heratIndex at 0 this would index heart[-1]; the knockback path does not
-                    // stop at zero hearts.
+                    // The last heart lost shows the loss panel, as on the edge path.
                     heart[heratIndex - 1].GetChild(0).gameObject.SetActive(false);
                     heratIndex--;
                     ShowError(gameObject);
+                    if (heratIndex == 0) {
+                        showBg.gameObject.SetActive(true);
+                    }
                     LeanTween.delayedCall(0.5f, () => {
                         player.transform.position = oldPosition;
                         isMove = false;
@@ -126,7 +129,7 @@ public class Game140 : GameBase {
             heratIndex--;
             ShowError(gameObject);
             isMove = false;
-            // The loss panel appears only when hearts run out via the edge path.
+            // The loss panel appears when the last heart is gone.
             if (heratIndex == 0) {
                 showBg.gameObject.SetActive(true);
             }

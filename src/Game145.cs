@@ -18,6 +18,7 @@ public class Game145 : GameBase {
     private bool isHorseRun;
     private bool isStartClick;
     private bool isClick;
+    private bool isHop;
     private bool hasWin;
 
 
@@ -46,14 +47,16 @@ public class Game145 : GameBase {
                 horseObj.transform.position += Vector3.right * horseMoveSpeed * Time.deltaTime;
             }
 
-            // isClick is cleared only when the tween completes, so one 0.2-unit hop runs at a time
-            // over rabbitMoveSpeed seconds.
-            if (isClick) {
+            // isClick is cleared only when the tween completes, and isHop keeps it to one 0.2-unit
+            // hop at a time over rabbitMoveSpeed seconds.
+            if (isClick && !isHop) {
+                isHop = true;
                 LeanTween.moveX(rabbitObj, rabbitObj.transform.position.x + 0.2f, rabbitMoveSpeed).setOnStart(() => {
                     _rabbitAni.Play("run");
                 }).setOnComplete(() => {
                     _rabbitAni.Play("nomal");
                     isClick = false;
+                    isHop = false;
                 });
             }
 

@@ -41,13 +41,16 @@ public class Game163 : GameBase
             currentObj.GetComponent<Image>().raycastTarget = true;
         }
         // Waits 0.2s so that OnDropOK can set hasWin before the drop is judged; if it is still
-        // false, the piece slides back to oldPos.
+        // false, the released piece slides back to its oldPos, even if another one is pressed
+        // meanwhile.
+        GameObject backObj = currentObj;
+        Vector3 backPos = oldPos;
         LeanTween.delayedCall(0.2f, () =>
         {
             if (!hasWin)
             {
-                ShowError(currentObj);
-                LeanTween.move(currentObj, oldPos, 0.3f);
+                ShowError(backObj);
+                LeanTween.move(backObj, backPos, 0.3f);
             }
         });
     }

@@ -50,13 +50,15 @@ public class Game18 : GameBase
         {
             currentObj.GetComponent<Text>().raycastTarget = false;
         }
+        // The dropped item is kept here, as a new press may change currentObj before the spin.
+        GameObject dropObj = currentObj;
         LeanTween.delayedCall(0.2f, () =>
         {
             // Spins once while shrinking to zero scale, then hides; the win check runs only after
             // the animation.
-            LeanTween.rotateAround(currentObj.gameObject, Vector3.forward, 360f, 0.5f).setScale(0f).setOnComplete(() =>
+            LeanTween.rotateAround(dropObj.gameObject, Vector3.forward, 360f, 0.5f).setScale(0f).setOnComplete(() =>
             {
-                currentObj.SetActive(false);
+                dropObj.SetActive(false);
                 if (index >= count)
                 {
                     ShowWin(gameObject, 0.8f, true);

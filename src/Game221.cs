@@ -36,11 +36,11 @@ public class Game221 : GameBase
         if (Input.GetMouseButton(0))
         {
             Vector2 v2;
-            // Pointer position in canvas-local space, then offset by the wheel's world position.
+            // Pointer position in canvas-local space, then offset by the wheel's point in that space.
             if (RectTransformUtility.ScreenPointToLocalPointInRectangle(CanvasObj, Input.mousePosition, Camera.main, out v2))
             {
-                v2.x = v2.x - SteeringWheelObj.position.x;
-                v2.y = v2.y - SteeringWheelObj.position.y;
+                v2.x = v2.x - CanvasObj.InverseTransformPoint(SteeringWheelObj.position).x;
+                v2.y = v2.y - CanvasObj.InverseTransformPoint(SteeringWheelObj.position).y;
 
                 Vector3 MousePos = new Vector3(v2.x, v2.y, 0);
 

@@ -185,7 +185,7 @@ public class Game241 : GameBase
         // position.
         Vector3 posTarget = new Vector3(localX, v3InitPos.y + 150, v3InitPos.z);
         textBlood.transform.localPosition = new Vector3(
-            localX, textBlood.transform.localPosition.y, textBlood.transform.localPosition.z);
+            localX, v3InitPos.y, textBlood.transform.localPosition.z);
         // LeanTween's setOnStart sets the text and shows it when the move begins. On completion it
         // hides it again.
         LeanTween.delayedCall(0.1f, () =>

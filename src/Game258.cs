@@ -33,8 +33,9 @@ public class Game258 : GameBase
     {
         isDragRight = true;
         seesawObj.transform.Rotate(Vector3.forward, speed * Time.deltaTime);
-        // An anticlockwise tilt is limited to no higher than 359 degrees.
-        if(seesawObj.transform.eulerAngles.z >= 359)
+        // An anticlockwise tilt is limited to no higher than 359 degrees, also when it turns past
+        // 360 and wraps round to a small angle.
+        if(seesawObj.transform.eulerAngles.z >= 359 || seesawObj.transform.eulerAngles.z < 320)
         {
             seesawObj.transform.eulerAngles = new Vector3(0, 0, 359);
         }

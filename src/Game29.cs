@@ -56,8 +56,8 @@ public class Game29 : GameBase
             {
 
                 //对应中心点
-                movePos.x = movePos.x - SteeringWheelObj.position.x;
-                movePos.y = movePos.y - SteeringWheelObj.position.y;
+                movePos.x = movePos.x - CanvasObj.InverseTransformPoint(SteeringWheelObj.position).x;
+                movePos.y = movePos.y - CanvasObj.InverseTransformPoint(SteeringWheelObj.position).y;
 
                 //移动坐标
                 Vector3 Pos = new Vector3(movePos.x, movePos.y, 0);

@@ -133,7 +133,9 @@ public class Game36 : GameBase
 
     private void ResetPostion()
     {
-        // The error shows only after the player has moved back to the start point.
+        // The player stops, so the bounds are not crossed again while it moves back. The error
+        // shows only after the player has moved back to the start point.
+        direction = Direction.None;
         LeanTween.move(player.gameObject, oldPosition, 0.2f).setOnComplete(() =>
         {
             ShowError(player.gameObject);
@@ -149,6 +151,7 @@ public class Game36 : GameBase
 
     public void OnColliderTarget()
     {
+        hasWin = true;
         ShowWin(gameObject, 0.8f);
     }
 }

@@ -76,7 +76,7 @@ public class Game88 : GameBase
     /// </summary>
     public void OnEndDrag(PointerEventData eventData)
     {
-        var rectTrans = eventData.pointerEnter.transform;
+        var rectTrans = eventData.pointerEnter != null ? eventData.pointerEnter.transform : null;
 
         Debug.Log($"rectTrans: {rectTrans}" + $"currentObj: {currentObj}");
 

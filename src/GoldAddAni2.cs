@@ -47,7 +47,7 @@ public class GoldAddAni2 : GoldAddAni1
 
             // Midpoint is 100 units above the start and moved toward the target by at most 50
             // units.
-            posList.Add(new Vector3(startPos.x + getDirect(targetPos.x, startPos.x), startPos.y + 100, startPos.z));
+            posList.Add(new Vector3(posList[0].x + getDirect(targetPos.x, posList[0].x), posList[0].y + 100, posList[0].z));
             posList.Add(targetPos);
             posList.Add(targetPos);
 

@@ -31,7 +31,7 @@ public class UIFadeAnimation : MonoBehaviour
             // Sets the start alpha before the delay so there is no flash at the old alpha.
             bgImage.color = RGBToColor(bgImage.color.r, bgImage.color.g, bgImage.color.b, fromAlpha);
 
-            LeanTween.value(fromAlpha, targetAlpha, playDuration)
+            _descr = LeanTween.value(fromAlpha, targetAlpha, playDuration)
             .setDelay(delayTime)
             .setOnUpdate(f =>
             {
@@ -39,6 +39,7 @@ public class UIFadeAnimation : MonoBehaviour
             })
             .setOnComplete(() =>
             {
+                _descr = null;
                 Debug.Log($"bgcolor on last:{bgImage.color}");
             });
         }

@@ -13,6 +13,7 @@ public class UIMoveXAnimation : MonoBehaviour
     public float delayTime;
 
     private LTDescr _descr;
+    private float _tagX;
 
     // Use this for initialization
     void Start()
@@ -27,10 +28,10 @@ public class UIMoveXAnimation : MonoBehaviour
             {
                 // The current position is the landing spot; the object first jumps to srcX.
                 Vector3 v = transform.localPosition;
-                float tagX = v.x;
+                _tagX = v.x;
 
                 transform.localPosition = new Vector3(srcX, v.y, v.z);
-                _descr = LeanTween.moveLocalX(this.gameObject, tagX, playDuration)
+                _descr = LeanTween.moveLocalX(this.gameObject, _tagX, playDuration)
                     .setDelay(delayTime)
                     .setEase(LeanTweenType.easeOutBack)
                     .setOnComplete(() =>
@@ -40,9 +41,9 @@ public class UIMoveXAnimation : MonoBehaviour
             }
             else
             {
-                float x = this.transform.position.x;
+                _tagX = this.transform.position.x;
                 transform.position = new Vector3(srcX, transform.position.y, transform.position.z);
-                _descr = LeanTween.moveX(this.gameObject, x, playDuration)
+                _descr = LeanTween.moveX(this.gameObject, _tagX, playDuration)
                     .setDelay(delayTime)
                     .setEase(LeanTweenType.easeOutBack)
                     .setOnComplete(() =>
@@ -59,6 +60,16 @@ public class UIMoveXAnimation : MonoBehaviour
         {
             LeanTween.cancel(_descr.id);
             _descr = null;
+            // An interrupted slide is put on its landing spot, so the next OnEnable slides in to
+            // the same place.
+            if (bLocal)
+            {
+                transform.localPosition = new Vector3(_tagX, transform.localPosition.y, transform.localPosition.z);
+            }
+            else
+            {
+                transform.position = new Vector3(_tagX, transform.position.y, transform.position.z);
+            }
         }
     }
 

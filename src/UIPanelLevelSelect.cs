@@ -59,11 +59,16 @@ public class UIPanelLevelSelect : UIPanelBase
     }
 
     /// <summary>
-    /// int.Parse throws on empty or non-numeric input; the level number is not range-checked here.
+    /// Empty or non-numeric input does nothing; the level number is not range-checked here.
     /// </summary>
     public void ClickSkipToLevel()
     {
+        int level;
+        if (!int.TryParse(inputFieldLevelSkip.text, out level))
+        {
+            return;
+        }
         UIPanelGame uiPanelGame = UIManager.OpenUI("PanelGame").GetComponent<UIPanelGame>();
-        uiPanelGame.StartLevel(int.Parse(inputFieldLevelSkip.text));
+        uiPanelGame.StartLevel(level);
     }
 }

@@ -29,9 +29,6 @@ public class UIScaleAnimatoion : MonoBehaviour
                 .setOnComplete(() =>
                 {
                     _descr = null;
-                })
-                .setOnComplete(() =>
-                {
                     transform.localScale = new Vector3(targetScale, targetScale, 1f);
                 });
         }

@@ -534,6 +534,7 @@ public class UserData {
         // Calls a static Java method through Unity's Android bridge.
         AndroidJavaClass myJavaClass = new AndroidJavaClass("com.pelviza.utils.UtilSystem");
         myJavaClass.CallStatic("agreePrivacy", Application.version);
+        myJavaClass.Dispose();
     }
 
     public static int GetHouseLevel()

@@ -98,6 +98,10 @@ public class AnimationTests : Stage
         Func<Vector3> pos = () => local ? obj.transform.localPosition : obj.transform.position;
         float placed = pos().x;
         obj.SetActive(true);
+        Run(0.2f);
+        // Disabled mid-slide, then enabled again: it slides in to the same place.
+        obj.SetActive(false);
+        obj.SetActive(true);
         Assert.Equal(-500f, pos().x, 3);
         Run(0.6f);
         Assert.Equal(placed, pos().x, 3);

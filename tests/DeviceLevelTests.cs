@@ -200,6 +200,7 @@ public class DeviceLevelTests : Stage
         Run(0.3f);
         Assert.Equal(Vector3.zero, l.player.transform.localPosition);
         Assert.True(ErrorShown);
+        Assert.Equal(1, Handheld.vibrateCount);
     }
 
     [Theory]
@@ -414,6 +415,7 @@ public class DeviceLevelTests : Stage
         }
         Run(0.7f);
         Assert.Equal(holdHorse, l.horseObj.transform.localPosition.x == 0);
+        Assert.Equal(0.2f, l.rabbitObj.transform.position.x, 3);
         WinOrErr(holdHorse);
     }
 

@@ -97,15 +97,20 @@ public class DragLevelTestsA : Stage
     public void Game18FiveDropsOnTheAnswerSpinAwayThenWin()
     {
         Game18 l = Wired<Game18>(null, 5, 100, Drags);
+        GameObject o = Child<Image>(l.gameObject, "w", 0, 0).gameObject;
         for (int i = 0; i < 5; i++)
         {
             Assert.False(IsOpen("PanelWin"));
-            GameObject o = Child<Image>(l.gameObject, "w", 0, 0).gameObject;
             l.PointDown(o);
             l.OnPointUpline(o);
             l.OnDropAnswer(l.gameObject);
+            // The next item is pressed before the dropped one spins away.
+            GameObject next = Child<Image>(l.gameObject, "w", 0, 0).gameObject;
+            l.PointDown(next);
             Run(0.8f);
             Assert.False(o.activeSelf);
+            Assert.True(next.activeSelf);
+            o = next;
         }
         Assert.True(Won());
     }
@@ -258,6 +263,7 @@ public class DragLevelTestsA : Stage
             x.moveSpeed = 30 * Pixel;
             x.player.transform.localPosition = new Vector3(-200, 0, 0);
             x.player.gameObject.AddComponent<Animator>();
+            x.showBg.SetActive(false);
         }, 5, 100, Drags);
         MyEventTrigger left = l.leftBtn, right = l.rightBtn;
         Transform p = l.player.transform;
@@ -266,11 +272,25 @@ public class DragLevelTestsA : Stage
         left.OnPointerUp(Pointer());
         Assert.Equal(-230, p.localPosition.x, 3);
         right.OnPointerDown(Pointer());
-        Run(2);
+        Run(0.2f);
+        // Pressed again while knocked back: the player waits for the tweens.
+        right.OnPointerDown(Pointer());
+        Run(0.1f);
         right.OnPointerUp(Pointer());
+        Run(2);
         Assert.Equal(1, Errors);
         Assert.False(l.heart[4].GetChild(0).gameObject.activeSelf);
         Assert.Equal(-200, p.localPosition.x, 3);
+        for (int i = 0; i < 4; i++)
+        {
+            Assert.False(l.showBg.activeSelf);
+            right.OnPointerDown(Pointer());
+            Run(0.2f);
+            right.OnPointerUp(Pointer());
+            Run(1.2f);
+        }
+        Assert.True(l.showBg.activeSelf);
+        l.ResetGame();
         if (t == typeof(Game140))
         {
             l.OnTitlePointUpline(l.gameObject);
@@ -281,7 +301,7 @@ public class DragLevelTestsA : Stage
             l.OnDropAnswer(l.gameObject);
         }
         Assert.True(Won(2));
-        Assert.Equal(1, Errors);
+        Assert.Equal(5, Errors);
     }
 
     [Fact]

@@ -87,13 +87,14 @@ public class DragLevelTestsB : Stage
     public void Game88WrongDropErrsAndFliesBackItemsOnTheirTargetsWin()
     {
         Game88 g = Wired<Game88>();
-        for (int i = -1; i < 3; i++)
+        // Dropped over no raycast target, then on a wrong target, then each on its own.
+        for (int i = -2; i < 3; i++)
         {
             MyEventTrigger m = g.items[Math.Max(i, 0)].GetComponent<MyEventTrigger>();
             m.OnBeginDrag(P(null, m.gameObject));
             Mouse(0, 300);
             m.OnDrag(Pointer());
-            m.OnEndDrag(P(null, g.transTargets[Math.Abs(i)].gameObject));
+            m.OnEndDrag(P(null, i < -1 ? null : g.transTargets[Math.Abs(i)].gameObject));
             if (i < 0)
             {
                 Assert.True(Err);
@@ -245,11 +246,28 @@ public class DragLevelTestsB : Stage
             d.OnDrag(p);
             if (x != 20)
             {
-                Assert.Equal(x < 0 ? 50 : 320, g.seesawObj.transform.eulerAngles.z, 2);
+                Assert.Equal(x < 0 ? 359 : 320, g.seesawObj.transform.eulerAngles.z, 2);
             }
         }
         g.OnPointUpline(w);
         Assert.True(Won());
+    }
+
+    [Fact]
+    public void DragGestureVerticalSwipesFireUpAndDownDespiteAnXWobble()
+    {
+        DragGesture d = Child<DragGesture>(canvas, "swipe");
+        string fired = "";
+        d.DragUpEvent.AddListener(() => fired += "U" + d.GetDragDir());
+        d.DragDownEvent.AddListener(() => fired += "D" + d.GetDragDir());
+        PointerEventData p = Pointer();
+        d.OnBeginDrag(p);
+        foreach (float y in new[] { 20f, 0f })
+        {
+            p.position = new Vector2(2, y);
+            d.OnDrag(p);
+        }
+        Assert.Equal("UUpDDown", fired);
     }
 
     [Fact]
@@ -332,7 +350,8 @@ public class DragLevelTestsB : Stage
             Assert.True(Err);
             m.OnBeginDrag(Pointer());
             Mouse(0, 0);
-            m.OnDrag(P(null, g.gameObject));
+            // The first drag is over no raycast target.
+            m.OnDrag(P(null, i > 0 ? g.gameObject : null));
             m.OnEndDrag(P(null, i > 0 ? g.targetTrans.gameObject : g.gameObject));
             for (int k = 0; k < 3; k++)
             {

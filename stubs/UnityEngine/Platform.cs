@@ -153,7 +153,7 @@ namespace UnityEngine
     }
 
     // The Android bridge: there is no Java side here, so each call is recorded and logged.
-    public class AndroidJavaClass
+    public class AndroidJavaClass : IDisposable
     {
         // Host-facing: "Class.method(args)" and "Class.field = value", in call order.
         public static readonly List<string> calls = new List<string>();
@@ -173,6 +173,11 @@ namespace UnityEngine
         public void SetStatic<FieldType>(string fieldName, FieldType val)
         {
             Record(m_ClassName + "." + fieldName + " = " + val);
+        }
+
+        // No Java reference is held here, so there is nothing to release.
+        public void Dispose()
+        {
         }
 
         static void Record(string call)
