@@ -39,8 +39,9 @@ public class Game221 : GameBase
             // Pointer position in canvas-local space, then offset by the wheel's point in that space.
             if (RectTransformUtility.ScreenPointToLocalPointInRectangle(CanvasObj, Input.mousePosition, Camera.main, out v2))
             {
-                v2.x = v2.x - CanvasObj.InverseTransformPoint(SteeringWheelObj.position).x;
-                v2.y = v2.y - CanvasObj.InverseTransformPoint(SteeringWheelObj.position).y;
+                Vector3 center = CanvasObj.InverseTransformPoint(SteeringWheelObj.position);
+                v2.x = v2.x - center.x;
+                v2.y = v2.y - center.y;
 
                 Vector3 MousePos = new Vector3(v2.x, v2.y, 0);
 

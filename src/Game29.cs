@@ -56,8 +56,9 @@ public class Game29 : GameBase
             {
 
                 //对应中心点
-                movePos.x = movePos.x - CanvasObj.InverseTransformPoint(SteeringWheelObj.position).x;
-                movePos.y = movePos.y - CanvasObj.InverseTransformPoint(SteeringWheelObj.position).y;
+                Vector3 center = CanvasObj.InverseTransformPoint(SteeringWheelObj.position);
+                movePos.x = movePos.x - center.x;
+                movePos.y = movePos.y - center.y;
 
                 //移动坐标
                 Vector3 Pos = new Vector3(movePos.x, movePos.y, 0);
