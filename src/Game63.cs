@@ -62,8 +62,7 @@ public class Game63 : GameBase
         Vector3 worldPos;
         // Follows the raw mouse position projected onto this object's rect with the main camera,
         // ignoring the event's own position.
-        bool isRect = RectTransformUtility.ScreenPointToWorldPointInRectangle(_rectTransform, Input.mousePosition, Camera.main, out worldPos);
-        if (isRect)
+        if (RectTransformUtility.ScreenPointToWorldPointInRectangle(_rectTransform, Input.mousePosition, Camera.main, out worldPos))
         {
             rectTrans.transform.position = worldPos;
         }
