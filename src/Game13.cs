@@ -42,16 +42,16 @@ public class Game13 : GameBase
     public void ClickAdd()
     {
         // int.Parse throws if the label holds anything but an integer.
-        int num = int.Parse(textNumber.text);
-        textNumber.text = (num + 1).ToString();
+        int number = int.Parse(textNumber.text);
+        textNumber.text = (number + 1).ToString();
     }
 
     public void ClickReduce()
     {
-        int num = int.Parse(textNumber.text);
-        num--;
+        int number = int.Parse(textNumber.text);
+        number--;
         // The count never goes below zero.
-        textNumber.text = num < 0 ? "0" : num.ToString();
+        textNumber.text = number < 0 ? "0" : number.ToString();
     }
 
     public void ClickClear()
