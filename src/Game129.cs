@@ -39,10 +39,10 @@ public class Game129 : GameBase
     {
         // Retries until it gets an index other than the last one. A single-hole array would
         // recurse without end.
-        int num = UnityEngine.Random.Range(0, itemArr.Length);
-        if (num!= lastIndex)
+        int index = UnityEngine.Random.Range(0, itemArr.Length);
+        if (index!= lastIndex)
         {
-            lastIndex = num;
+            lastIndex = index;
             return lastIndex;
         }
 
