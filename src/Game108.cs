@@ -29,7 +29,7 @@ public class Game108 : GameBase
     void Start()
     {
         _rectTransform = GetComponent<RectTransform>();
-        pigBtn.onClick.AddListener(OnTreeClick);
+        pigBtn.onClick.AddListener(OnPigClick);
 
         for (int i = 0; i < trans.Length; i++)
         {
@@ -88,7 +88,7 @@ public class Game108 : GameBase
         }
     }
 
-    void OnTreeClick()
+    void OnPigClick()
     {
         if(!isBreak)
         {
