@@ -32,9 +32,9 @@ public class ButtonTomatoChip : MonoBehaviour, IDragHandler, IPointerDownHandler
 
     public void OnPointerDown(PointerEventData eventData)
     {
-        Vector2 size = eventData.position;
+        Vector2 screenPos = eventData.position;
         Vector2 localPosition = Vector2.zero;
-        if (RectTransformUtility.ScreenPointToLocalPointInRectangle(parentRectTransform, size, eventData.enterEventCamera, out localPosition))
+        if (RectTransformUtility.ScreenPointToLocalPointInRectangle(parentRectTransform, screenPos, eventData.enterEventCamera, out localPosition))
         {
             offset = _rectTransform.anchoredPosition - localPosition;
         }
@@ -45,9 +45,9 @@ public class ButtonTomatoChip : MonoBehaviour, IDragHandler, IPointerDownHandler
         // Set before the mapping check, so any drag motion, even outside the parent, swallows the
         // following click.
         hasDrag = true;
-        Vector2 size = eventData.position;
+        Vector2 screenPos = eventData.position;
         Vector2 localPosition = Vector2.zero;
-        if (RectTransformUtility.ScreenPointToLocalPointInRectangle(parentRectTransform, size, eventData.enterEventCamera, out localPosition))
+        if (RectTransformUtility.ScreenPointToLocalPointInRectangle(parentRectTransform, screenPos, eventData.enterEventCamera, out localPosition))
         {
             _rectTransform.anchoredPosition =offset + localPosition;
         }
