@@ -43,8 +43,8 @@ public class Game201 : GameBase
         go.name = prefabFeiBiao.name;
         listAll.Add(go);
         // The dart lands 100*scale+50 local units below the target centre; at scale 2 that is 250.
-        Vector3 v31 = new Vector3(transFeiBa.localPosition.x, transFeiBa.localPosition.y - 100 * scale - 50, transFeiBa.localPosition.z);
-        _ltDescrMoveFeiBiao = LeanTween.moveLocal(go, v31, 0.2f).setOnComplete(() =>
+        Vector3 v3Target = new Vector3(transFeiBa.localPosition.x, transFeiBa.localPosition.y - 100 * scale - 50, transFeiBa.localPosition.z);
+        _ltDescrMoveFeiBiao = LeanTween.moveLocal(go, v3Target, 0.2f).setOnComplete(() =>
         {
             prefabFeiBiao.SetActive(true);
             go.transform.parent = transFeiBa;
