@@ -311,18 +311,18 @@ public class Game7 : GameBase
 			return;
 		}
 
-		int num = int.Parse(obj.name);
+		int number = int.Parse(obj.name);
 
-		if (!answerDic.ContainsKey (num)) {
-			answerDic.Add (num, 0);
+		if (!answerDic.ContainsKey (number)) {
+			answerDic.Add (number, 0);
 		} else {
-			answerDic [num]++;
+			answerDic [number]++;
 		}
 		index++;
 
 		// The nth tap on an item lights child n, so an item needs at least as many children as
 		// times it can be tapped.
-		obj.transform.GetChild (answerDic [num]).gameObject.SetActive (true);
+		obj.transform.GetChild (answerDic [number]).gameObject.SetActive (true);
 	}
 
 	public void ButtonClick()
