@@ -292,7 +292,7 @@ public class Game7 : GameBase
 	/// </summary>
 	private Dictionary<int, int> answerDic = new Dictionary<int, int> ();
 
-	private List<int> Arr = new List<int> {3,3,6};
+	private List<int> correctAnswer = new List<int> {3,3,6};
 	private int index;
 
 	// Start is called before the first frame update
@@ -305,8 +305,8 @@ public class Game7 : GameBase
 
 	public void OnPointUpline(GameObject obj)
 	{
-		// Only three taps are accepted, matching the length of Arr.
-		if (index > this.Arr.Count-1)
+		// Only three taps are accepted, matching the length of correctAnswer.
+		if (index > this.correctAnswer.Count-1)
 		{
 			return;
 		}
@@ -376,7 +376,7 @@ public class Game7 : GameBase
 
 		tempA.Sort();
 
-		return tempA.SequenceEqual(this.Arr);
+		return tempA.SequenceEqual(this.correctAnswer);
 	}
 }
 #endregion
