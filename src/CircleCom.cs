@@ -24,6 +24,6 @@ public class CircleCom : MonoBehaviour
 
     public void ResetState()
     {
-        this.transform.localPosition = localV3Pos;
+        transform.localPosition = localV3Pos;
     }
 }
