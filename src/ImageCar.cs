@@ -24,7 +24,7 @@ public class ImageCar : MonoBehaviour, IDragHandler, IPointerDownHandler, IPoint
     public void OnPointerDown(PointerEventData eventData)
     {
         Vector2 screenPos = eventData.position;
-        Vector2 localPos = default(Vector2);
+        Vector2 localPos;
         // If the point misses the rectangle's plane, the offset from the previous press is kept.
         if (RectTransformUtility.ScreenPointToLocalPointInRectangle(parentRectTransform, screenPos, eventData.enterEventCamera, out localPos))
         {
@@ -43,7 +43,7 @@ public class ImageCar : MonoBehaviour, IDragHandler, IPointerDownHandler, IPoint
     {
         hasDrag = true;
         Vector2 screenPos = eventData.position;
-        Vector2 localPos = default(Vector2);
+        Vector2 localPos;
         if (RectTransformUtility.ScreenPointToLocalPointInRectangle(parentRectTransform, screenPos, eventData.enterEventCamera, out localPos))
         {
             _rectTransform.anchoredPosition = offset + localPos;
