@@ -292,7 +292,7 @@ public class Game7 : GameBase
 	/// </summary>
 	private Dictionary<int, int> answerDic = new Dictionary<int, int> ();
 
-	private List<int> Arr = new List<int> {3,3,6};
+	private List<int> correctAnswer = new List<int> {3,3,6};
 	private int index;
 
 	// Start is called before the first frame update
@@ -305,24 +305,24 @@ public class Game7 : GameBase
 
 	public void OnPointUpline(GameObject obj)
 	{
-		// Only three taps are accepted, matching the length of Arr.
-		if (index > this.Arr.Count-1)
+		// Only three taps are accepted, matching the length of correctAnswer.
+		if (index > this.correctAnswer.Count-1)
 		{
 			return;
 		}
 
-		int num = int.Parse(obj.name);
+		int number = int.Parse(obj.name);
 
-		if (!answerDic.ContainsKey (num)) {
-			answerDic.Add (num, 0);
+		if (!answerDic.ContainsKey (number)) {
+			answerDic.Add (number, 0);
 		} else {
-			answerDic [num]++;
+			answerDic [number]++;
 		}
 		index++;
 
 		// The nth tap on an item lights child n, so an item needs at least as many children as
 		// times it can be tapped.
-		obj.transform.GetChild (answerDic [num]).gameObject.SetActive (true);
+		obj.transform.GetChild (answerDic [number]).gameObject.SetActive (true);
 	}
 
 	public void ButtonClick()
@@ -376,7 +376,7 @@ public class Game7 : GameBase
 
 		tempA.Sort();
 
-		return tempA.SequenceEqual(this.Arr);
+		return tempA.SequenceEqual(this.correctAnswer);
 	}
 }
 #endregion
