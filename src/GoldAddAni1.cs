@@ -26,16 +26,16 @@ public class GoldAddAni1 : MonoBehaviour
         float runTime = 0.3f;
         float delayTime = 0.1f;
 
-        for (int num = 0; num < this.transform.childCount; num++)
+        for (int i = 0; i < this.transform.childCount; i++)
         {
-            Transform transChild = this.transform.GetChild(num);
+            Transform transChild = this.transform.GetChild(i);
             // Children stay hidden until their delayed tween starts.
             transChild.gameObject.SetActive(false);
             // The last child starts last and all run for the same time, so it also lands last.
-            if (num == this.transform.childCount - 1)
+            if (i == this.transform.childCount - 1)
             {
                 LeanTween.move(transChild.gameObject, transTarget.position, runTime)
-                .setDelay(num * delayTime)
+                .setDelay(i * delayTime)
                 .setOnComplete(() =>
                 {
                     if (action != null)
@@ -50,7 +50,7 @@ public class GoldAddAni1 : MonoBehaviour
             else
             {
                 LeanTween.move(transChild.gameObject, transTarget.position, runTime)
-                .setDelay(num * delayTime)
+                .setDelay(i * delayTime)
                 .setOnStart(() =>
                 {
                     transChild.gameObject.SetActive(true);

@@ -26,9 +26,9 @@ public class GoldAddAni2 : GoldAddAni1
         Vector3 selfPos = UIEffectManager.Instance.TransPositionToEmptyLocalPosition(this.transform);
         Vector3 targetPos = UIEffectManager.Instance.TransPositionToEmptyLocalPosition(transTarget);
 
-        for (int num = 0; num < this.transform.childCount; num++)
+        for (int i = 0; i < this.transform.childCount; i++)
         {
-            Transform transChild = this.transform.GetChild(num);
+            Transform transChild = this.transform.GetChild(i);
             transChild.gameObject.SetActive(false);
 
             List<Vector3> posList = new List<Vector3>();
@@ -53,10 +53,10 @@ public class GoldAddAni2 : GoldAddAni1
 
             LTSpline spline = new LTSpline(posList.ToArray());
 
-            if (num == this.transform.childCount - 1)
+            if (i == this.transform.childCount - 1)
             {
                 LeanTween.moveSplineLocal(transChild.gameObject, posList.ToArray(), runTime)
-                    .setDelay(delayTime * num)
+                    .setDelay(delayTime * i)
                     .setOnComplete(() =>
                     {
                         if (actionOneGoldCompelete != null)
@@ -79,7 +79,7 @@ public class GoldAddAni2 : GoldAddAni1
             else
             {
                 LeanTween.moveSplineLocal(transChild.gameObject, posList.ToArray(), runTime)
-                    .setDelay(delayTime * num)
+                    .setDelay(delayTime * i)
                     .setOnStart(() =>
                     {
                         transChild.gameObject.SetActive(true);
