@@ -25,7 +25,7 @@ public class CoinToBagAnimation : MonoBehaviour
     {
         GameObject uiParent = GameObject.Find("Canvas");
         // Throws if no object named "Canvas" exists in the scene.
-        GameObject gameObjectWithStartPos = Instantiate(prefabCoins, uiParent.transform) as GameObject;
+        GameObject gameObjectWithStartPos = Instantiate(prefabCoins, uiParent.transform);
         var goldAnimation = gameObjectWithStartPos.GetComponent<GoldAddAni2>();
         goldAnimation.transStart = transStart;
         goldAnimation.transTarget = transTargetBag;

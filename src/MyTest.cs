@@ -58,7 +58,7 @@ public class MyTest : MonoBehaviour
     {
         // These hooks need a Canvas with Button and Button1 children in the scene.
         GameObject nodeParent = GameObject.Find("Canvas");
-        GameObject objGoldAni = (UnityEngine.Object.Instantiate(prefabGoldAddAni1, nodeParent.transform) as GameObject);
+        GameObject objGoldAni = UnityEngine.Object.Instantiate(prefabGoldAddAni1, nodeParent.transform);
         GoldAddAni1 goldAni = objGoldAni.GetComponent<GoldAddAni1>();
         goldAni.transTarget = GameObject.Find("Canvas/Button").transform;
         goldAni.action = () => {
@@ -69,7 +69,7 @@ public class MyTest : MonoBehaviour
     public void ClickTest2()
     {
         GameObject nodeParent = GameObject.Find("Canvas");
-        GameObject objGoldAni = (UnityEngine.Object.Instantiate(prefabGoldAddAni2, nodeParent.transform) as GameObject);
+        GameObject objGoldAni = UnityEngine.Object.Instantiate(prefabGoldAddAni2, nodeParent.transform);
         GoldAddAni2 goldAni = objGoldAni.GetComponent<GoldAddAni2>();
         goldAni.transStart = transStart;
         goldAni.transTarget = GameObject.Find("Canvas/Button1").transform;
@@ -81,7 +81,7 @@ public class MyTest : MonoBehaviour
     {
         GameObject nodeParent = GameObject.Find("Canvas");
         // Same as ClickTest2, but uses the smaller prefab.
-        GameObject objGoldAni = (UnityEngine.Object.Instantiate(prefabGoldAddAni2Min, nodeParent.transform) as GameObject);
+        GameObject objGoldAni = UnityEngine.Object.Instantiate(prefabGoldAddAni2Min, nodeParent.transform);
         GoldAddAni2 goldAni = objGoldAni.GetComponent<GoldAddAni2>();
         goldAni.transStart = transStart;
         goldAni.transTarget = GameObject.Find("Canvas/Button1").transform;
