@@ -158,26 +158,26 @@ public class ADManager
 
         // Starts as the CSJ id so the default branch uses it; GDT and JooMob overwrite it with
         // their own ids.
-        string topOnRewardId = Config.GetConfig(Config.csjRewardID, "");
+        string rewardId = Config.GetConfig(Config.csjRewardID, "");
         if (rewardType == ADManager.TYPE_GDT)
         {
-            topOnRewardId = Config.GetConfig(Config.gdtRewardID, "");
+            rewardId = Config.GetConfig(Config.gdtRewardID, "");
 
-            Debug.Log(logName + ":ShowRewardVideo codeId:" + topOnRewardId);
+            Debug.Log(logName + ":ShowRewardVideo codeId:" + rewardId);
             GDTCom.GetInstance().actionRewardCompleted = act;
             GDTCom.GetInstance().paramRewardInt = type;
             GDTCom.GetInstance().paramRewardString = strParam;
-            GDTCom.GetInstance().LoadRewardAd(topOnRewardId);
+            GDTCom.GetInstance().LoadRewardAd(rewardId);
         }
         else if (rewardType == ADManager.TYPE_JOOMOB)
         {
-            topOnRewardId = Config.GetConfig(Config.joomobRewardID, "");
+            rewardId = Config.GetConfig(Config.joomobRewardID, "");
 
-            Debug.Log(logName + ":ShowRewardVideo codeId:" + topOnRewardId);
+            Debug.Log(logName + ":ShowRewardVideo codeId:" + rewardId);
             JooMobCom.GetInstance().actionRewardCompleted = act;
             JooMobCom.GetInstance().paramRewardInt = type;
             JooMobCom.GetInstance().paramRewardString = strParam;
-            JooMobCom.GetInstance().LoadRewardAd(topOnRewardId);
+            JooMobCom.GetInstance().LoadRewardAd(rewardId);
         }
         else if (rewardType == ADManager.TYPE_MD)
         {
@@ -190,11 +190,11 @@ public class ADManager
         }
         else
         {
-            Debug.Log(logName + ":ShowRewardVideo codeId:" + topOnRewardId);
+            Debug.Log(logName + ":ShowRewardVideo codeId:" + rewardId);
             MyByteCode.GetInstance().actionRewardCompleted = act;
             MyByteCode.GetInstance().paramRewardInt = type;
             MyByteCode.GetInstance().paramRewardString = strParam;
-            MyByteCode.GetInstance().LoadRewardAd(topOnRewardId);
+            MyByteCode.GetInstance().LoadRewardAd(rewardId);
         }
         Debug.Log(logName + ":ShowRewardVideo End");
     }
