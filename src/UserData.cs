@@ -208,9 +208,9 @@ public class UserData {
             // nothing there and just fire the change event.
             if(score > 0)
             {
-                HttpConst.AddBalance("6010", score, 0, (string s, AddBalanceEntity s1) =>
+                HttpConst.AddBalance("6010", score, 0, (string s, AddBalanceEntity entity) =>
                 {
-                    PlayerPrefs.SetInt("TOTAL_SCORE", s1.pointBalance);
+                    PlayerPrefs.SetInt("TOTAL_SCORE", entity.pointBalance);
                     MessageDispatcher.SendMessage(Events.SCORE_CHANGED,  0);
                 });
             }else
@@ -485,8 +485,8 @@ public class UserData {
     {
         // A version change always shows the dialog again, even if the player answered for the
         // previous version.
-        string defaultVersion = PlayerPrefs.GetString("VERSION_CODE", "NONE");
-        if(!Application.version.Equals(defaultVersion))
+        string savedVersion = PlayerPrefs.GetString("VERSION_CODE", "NONE");
+        if(!Application.version.Equals(savedVersion))
         {
             return true;
         }
