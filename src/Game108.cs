@@ -64,7 +64,6 @@ public class Game108 : GameBase
     /// <param name="eventData"></param>
     public void OnDrag(PointerEventData eventData, RectTransform rectTrans)
     {
-        var _tempRect = eventData.pointerEnter?.GetComponent<RectTransform>();
         Vector3 globalMousePos;
         if (RectTransformUtility.ScreenPointToWorldPointInRectangle(this._rectTransform, Input.mousePosition, Camera.main, out globalMousePos))
         {

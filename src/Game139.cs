@@ -85,7 +85,6 @@ public class Game139 : GameBase {
     private void CheckCross() {
         RectTransform rectTran = player.transform.GetComponent<RectTransform>();
         float w = rectTran.rect.width / 2;
-        float h = rectTran.rect.height / 2;
         // Crossing anchored x -61 from the left counts as hitting the obstacle: the player is
         // knocked through errPos[0] then errPos[1] and loses a heart.
         if (rectTran.anchoredPosition.x > -61) {

@@ -82,7 +82,6 @@ public class Game140 : GameBase {
     private void CheckCross() {
         RectTransform rectTran = player.transform.GetComponent<RectTransform>();
         float w = rectTran.rect.width / 2;
-        float h = rectTran.rect.height / 2;
         // Once isTitle is set the obstacle at x -61 no longer blocks, so the player can walk on
         // toward the win range.
         if (rectTran.anchoredPosition.x > -61 && !isTitle) {

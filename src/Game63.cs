@@ -58,7 +58,6 @@ public class Game63 : GameBase
     /// 当鼠标拖动
     public void OnDrag(PointerEventData eventData, RectTransform rectTrans)
     {
-        eventData.pointerEnter?.GetComponent<RectTransform>();
         Vector3 worldPos;
         // Follows the raw mouse position projected onto this object's rect with the main camera,
         // ignoring the event's own position.

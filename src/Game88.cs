@@ -16,7 +16,6 @@ public class Game88 : GameBase
     {
         for (int i = 0; i < items.Length; i++)
         {
-            RectTransform rectTrans = items[i].GetComponent<RectTransform>();
             MyEventTrigger myEventTrigger = items[i].gameObject.AddComponent<MyEventTrigger>();
             myEventTrigger.AddListener(EventTriggerType.BeginDrag, (BaseEventData eventData) => { OnBeginDrag((PointerEventData)eventData); });
             myEventTrigger.AddListener(EventTriggerType.Drag, (BaseEventData eventData) => { OnDrag((PointerEventData)eventData); });
