@@ -51,8 +51,6 @@ public class GoldAddAni2 : GoldAddAni1
             posList.Add(targetPos);
             posList.Add(targetPos);
 
-            LTSpline spline = new LTSpline(posList.ToArray());
-
             if (i == this.transform.childCount - 1)
             {
                 LeanTween.moveSplineLocal(transChild.gameObject, posList.ToArray(), runTime)

@@ -80,8 +80,6 @@ public class UIMoveXAnimation : MonoBehaviour
     {
         if (bLocal)
         {
-            Vector3 v = transform.localPosition;
-
             _descr = LeanTween.moveLocalX(this.gameObject, srcX, playDuration)
                 .setDelay(delayTime)
                 .setEase(LeanTweenType.easeOutBack)

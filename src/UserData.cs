@@ -409,7 +409,7 @@ public class UserData {
     {
         // With no stored time the current time is returned, so the restore period counts from this
         // call.
-        return PlayerPrefs.GetFloat("LAST_ENERGY_TIME", (float)MyUtility.currentTimeSeconds());
+        return PlayerPrefs.GetFloat("LAST_ENERGY_TIME", MyUtility.currentTimeSeconds());
     }
 
     /// <summary>
